@@ -1,0 +1,9 @@
+namespace Syvotix.DataAccess.Provider.Abstract
+{
+    public abstract class BaseEntity
+    {
+        protected BaseEntity()
+        {
+        }
+    }
+}

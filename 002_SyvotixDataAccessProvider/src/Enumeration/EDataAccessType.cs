@@ -1,0 +1,7 @@
+namespace Syvotix.DataAccess.Provider.Enumeration
+{
+    public enum EDataAccessType
+    {
+        NPoco,
+    }
+}

@@ -1,0 +1,33 @@
+using Syvotix.Common.Contract.Contract;
+using Syvotix.MedicalExamination.Api.Client;
+using SolveTec.Dto;
+using Newtonsoft.Json;
+using System;
+
+namespace Syvotix.MedicalExamination.Api.Client
+{
+    public class ParameterClientBL : BaseApiClient
+    {
+        public Result<ParameterDto> GetParameter(string accessToken)
+        {
+            Result<ParameterDto> result = new Result<ParameterDto>();
+            try
+            {
+                //client işlemi
+                Client.DefaultRequestHeaders.Clear();
+                Client.DefaultRequestHeaders.Add("Authorization", $"Bearer {accessToken}");
+
+                var response = Client.GetAsync(Client.BaseAddress + $"Parameter");
+                var resultString = response.Result.Content.ReadAsStringAsync().Result;
+                result = JsonConvert.DeserializeObject<Result<ParameterDto>>(resultString);
+            }
+            catch (Exception ex)
+            {
+                result.Status = false;
+                result.Message = ex.Message;
+            }
+            return result;
+
+        }
+    }
+}

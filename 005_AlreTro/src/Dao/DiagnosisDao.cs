@@ -1,0 +1,80 @@
+using Syvotix.DataAccess.Provider;
+using Syvotix.DataAccess.Provider.Abstract;
+using System;
+using System.Collections.Generic;
+using System.Linq;
+
+namespace AlreTro.Dao
+{
+    public class DiagnosisDao : BaseEntity
+    {
+        public static Entity.Diagnosis GetItem(int id, DataAccessProvider provider = null)
+        {
+            if (provider == null)
+                provider = DataBase.DataAccessProvider();
+
+            return provider.Select<Entity.Diagnosis>(x => x.Id == id).FirstOrDefault();
+        }
+
+        public static List<Entity.Diagnosis> GetItemList(DataAccessProvider provider = null)
+        {
+            if (provider == null)
+                provider = DataBase.DataAccessProvider();
+
+            return provider.Select<Entity.Diagnosis>().ToList();
+        }
+
+        public static List<Entity.Diagnosis> GetItemList(string name, int pageSize, int pageNumber, DataAccessProvider provider = null)
+        {
+            if (provider == null)
+                provider = DataBase.DataAccessProvider();
+
+            return provider.Select<Entity.Diagnosis>(x => x.Name.StartsWith(name), pageNumber:pageNumber, pageSize:pageSize).ToList();
+        }
+
+        public static int GetItemListCount(string name, DataAccessProvider provider = null)
+        {
+            if (provider == null)
+                provider = DataBase.DataAccessProvider();
+
+            return provider.Count<Entity.Diagnosis>(x => x.Name.StartsWith(name));
+        }
+
+        public static void DeleteItem(long id, DataAccessProvider provider = null)
+        {
+            if (provider == null)
+                provider = DataBase.DataAccessProvider();
+
+            provider.DeleteByQuery<Entity.Diagnosis>(x => x.Id == id);
+        }
+
+        public static void SaveItem(Entity.Diagnosis item, DataAccessProvider provider = null)
+        {
+            if (provider == null)
+                provider = DataBase.DataAccessProvider();
+
+            if (item.Id == 0)
+                provider.Save(item);
+            else
+                provider.Update(item);
+        }
+
+        public static void SaveItem(List<Entity.Diagnosis> itemList, DataAccessProvider provider = null)
+        {
+            if (provider == null)
+                provider = DataBase.DataAccessProvider();
+
+            provider.BeginTransaction();
+
+            foreach (var item in itemList)
+            {
+                if (item.Id == 0)
+                    provider.Save(item);
+                else
+                    provider.Update(item);
+            }
+
+            provider.CompleteTransaction();
+        }
+    }
+}

@@ -1,0 +1,20 @@
+using Syvotix.DataAccess.Provider.Abstract;
+using NPoco;
+using System;
+
+namespace AlreTro.Entity
+{
+    [NPoco.TableName("UserCertificate")]
+    [NPoco.PrimaryKey("Id")]
+    public class UserCertificate : BaseEntity
+    {
+        public int Id { get; set; }
+        public int UserId { get; set; }
+        public DateTime CertificateDate { get; set; }
+        public string CertificateNumber { get; set; }
+        public DateTime CertificateRegistrationDate { get; set; }
+        public string CertificateRegistrationNumber { get; set; }
+        public DateTime WorkplaceMedicalCertificateDate { get; set; }
+        public string WorkplaceMedicalCertificateNumber { get; set; }
+    }
+}

@@ -1,0 +1,9 @@
+namespace SolveTec.Dto
+{
+    public class ProtocolDto
+    {
+        public int Id { get; set; }
+        public int Year { get; set; }
+        public int ProtocolNumber { get; set; }
+    }
+}

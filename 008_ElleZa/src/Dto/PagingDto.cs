@@ -1,0 +1,7 @@
+namespace ElleZa.Dto{
+    public class PagingDto
+    {
+        public int RecordCount { get; set; }
+        public int PageCount { get; set; }
+    }
+}

@@ -1,0 +1,8 @@
+namespace ElleZa.Enum{
+    public enum EActiveIngredientType
+    {
+        LocalDrugActiveIngredient =1  ,
+        AbroadDrugActiveIngredient  ,
+
+    }
+}

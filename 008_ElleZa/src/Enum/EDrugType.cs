@@ -1,0 +1,19 @@
+namespace ElleZa.Enum{
+    public enum EDrugType
+    {
+        ActiveDrug = 1,
+        ActiveAbroadDrug,
+        GreenPrescriptionDrug,
+        GreenPrescriptionAbroadDrug,
+        NormalPrescriptionDrug,
+        NormalPrescriptionAbroadDrug,
+        OrangePrescriptionDru,
+        OrangePrescriptionAbroadDrug,
+        PurplePrescriptionDrug,
+        PurplePrescriptionAbroadDrug,
+        RedPrescriptionDrug,
+        RedPrescriptionAbroadDrug,
+        PassiveDrug,
+        PassiveAbroadDrug
+    }
+}
