@@ -13,7 +13,7 @@ namespace Syvotix.DataAccess.Provider
         private NPoco.Database persisterPoco { get; set; }
         public NPocoDataAccessProvider(EDatabaseType eDatabaseType, string connectionString)
         {
-            DatabaseType databaseType = DatabaseType.SqlServer2012;
+            DatabaseType databaseType;
             switch (eDatabaseType)
             {
                 case EDatabaseType.Firebird:
@@ -44,12 +44,11 @@ namespace Syvotix.DataAccess.Provider
                     databaseType = DatabaseType.SqlServer2008;
                     break;
                 case EDatabaseType.SqlServer2012:
+                default:
                     databaseType = DatabaseType.SqlServer2012;
                     break;
             }
-            var factoryDatabase = DatabaseFactory.Config(x => x.UsingDatabase(() => new NPoco.Database(connectionString, databaseType))).GetDatabase();
-            factoryDatabase.OpenSharedConnection();
-            persisterPoco = new Database(factoryDatabase.Connection);
+            persisterPoco = DatabaseFactory.Config(x => x.UsingDatabase(() => new NPoco.Database(connectionString, databaseType, System.Data.Common.DbProviderFactories.GetFactory(databaseType.GetProviderName())))).GetDatabase();
         }
 
         public override void BeginTransaction()

@@ -29,7 +29,7 @@ namespace AlreTro.Dao
             if (provider == null)
                 provider = DataBase.DataAccessProvider();
 
-            return provider.Select<Entity.Drug>(x => x.Name.StartsWith(name), pageNumber:pageNumber, pageSize:pageSize).ToList();
+            return provider.Select<Entity.Drug>(x => x.Name.StartsWith(name), page:pageNumber, pageSize:pageSize).ToList();
         }
 
         public static int GetItemListCount(string name, DataAccessProvider provider = null)

@@ -1,6 +1,6 @@
 using AlreTro.Entity;
 using Syvotix.DataAccess.Provider.Abstract;
-using Syvotix.DataAccess.Provider.DataBase;
+using static Syvotix.DataAccess.Provider.DataBase;
 using System.Collections.Generic;
 using System.Linq;
 

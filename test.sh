@@ -1,0 +1,24 @@
+#!/usr/bin/env bash
+# Builds everything and runs all tests: starts PostgreSQL if it is not running, creates the test
+# database and loads the schema, builds the solution, runs the tests and stops what it started.
+set -u
+cd "$(dirname "$0")"
+started_pg=0
+if ! pg_isready -q -h 127.0.0.1; then
+  cluster=$(pg_lsclusters -h | awk 'NR==1 {print $1, $2}')
+  pg_ctlcluster $cluster start && started_pg=1
+  for i in $(seq 30); do pg_isready -q -h 127.0.0.1 && break; sleep 1; done
+fi
+cleanup() {
+  [ "$started_pg" = 1 ] && pg_ctlcluster $cluster stop
+}
+trap cleanup EXIT
+
+psql_pg() { su postgres -c "psql -v ON_ERROR_STOP=1 -q $*"; }
+psql_pg "-tc \"SELECT 1 FROM pg_roles WHERE rolname='backend'\"" | grep -q 1 ||
+  psql_pg "-c \"CREATE ROLE backend LOGIN PASSWORD 'backend'\""
+psql_pg "-c 'DROP DATABASE IF EXISTS backend_test'" && psql_pg "-c 'CREATE DATABASE backend_test OWNER backend'" || exit 1
+PGPASSWORD=backend psql -v ON_ERROR_STOP=1 -q -h 127.0.0.1 -U backend -d backend_test -f 005_AlreTro/db/schema.sql || exit 1
+
+dotnet build Backend.sln -v q -nologo || exit 1
+dotnet test tests/Backend.Tests/Backend.Tests.csproj --no-build -nologo
