@@ -20,5 +20,6 @@ psql_pg "-tc \"SELECT 1 FROM pg_roles WHERE rolname='backend'\"" | grep -q 1 ||
 psql_pg "-c 'DROP DATABASE IF EXISTS backend_test'" && psql_pg "-c 'CREATE DATABASE backend_test OWNER backend'" || exit 1
 PGPASSWORD=backend psql -v ON_ERROR_STOP=1 -q -h 127.0.0.1 -U backend -d backend_test -f 005_AlreTro/db/schema.sql || exit 1
 
+bash stubs/certs.sh || exit 1
 dotnet build Backend.sln -v q -nologo || exit 1
 dotnet test tests/Backend.Tests/Backend.Tests.csproj --no-build -nologo
