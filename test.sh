@@ -1,6 +1,7 @@
 #!/usr/bin/env bash
 # Builds everything and runs all tests: starts PostgreSQL if it is not running, creates the test
-# database and loads the schema, builds the solution, runs the tests and stops what it started.
+# database and loads the schema, builds the solution, starts the stand-ins (stubs/standins.sh),
+# runs the tests and stops what it started.
 set -u
 cd "$(dirname "$0")"
 started_pg=0
@@ -10,6 +11,7 @@ if ! pg_isready -q -h 127.0.0.1; then
   for i in $(seq 30); do pg_isready -q -h 127.0.0.1 && break; sleep 1; done
 fi
 cleanup() {
+  bash stubs/standins.sh stop
   [ "$started_pg" = 1 ] && pg_ctlcluster $cluster stop
 }
 trap cleanup EXIT
@@ -20,6 +22,6 @@ psql_pg "-tc \"SELECT 1 FROM pg_roles WHERE rolname='backend'\"" | grep -q 1 ||
 psql_pg "-c 'DROP DATABASE IF EXISTS backend_test'" && psql_pg "-c 'CREATE DATABASE backend_test OWNER backend'" || exit 1
 PGPASSWORD=backend psql -v ON_ERROR_STOP=1 -q -h 127.0.0.1 -U backend -d backend_test -f 005_AlreTro/db/schema.sql || exit 1
 
-bash stubs/certs.sh || exit 1
 dotnet build Backend.sln -v q -nologo || exit 1
+bash stubs/standins.sh start || exit 1
 dotnet test tests/Backend.Tests/Backend.Tests.csproj --no-build -nologo

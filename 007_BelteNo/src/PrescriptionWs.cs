@@ -63,9 +63,9 @@ namespace BelteNo
         /// <param name="password">SGKt SSO Sifre</param>
         private SaglikTesisiReceteIslemleriClient GetProxy(string userName, string password, bool isTest)
         {
-            var url = "https://medeczane.sgk.gov.tr/medula/eczane/saglikTesisiReceteIslemleriWS";
+            var url = System.Configuration.ConfigurationManager.AppSettings["SgkPrescriptionUrl"] ?? "https://medeczane.sgk.gov.tr/medula/eczane/saglikTesisiReceteIslemleriWS";
             if (isTest)
-                url = "https://sgkt.sgk.gov.tr/medula/eczane/saglikTesisiReceteIslemleriWS";
+                url = System.Configuration.ConfigurationManager.AppSettings["SgkPrescriptionTestUrl"] ?? "https://sgkt.sgk.gov.tr/medula/eczane/saglikTesisiReceteIslemleriWS";
             EndpointAddress address = new EndpointAddress(url);
             SaglikTesisiReceteIslemleriClient service = new SaglikTesisiReceteIslemleriClient(GetBinding(), address);
             service.ClientCredentials.UserName.UserName = userName;

@@ -97,7 +97,7 @@ namespace BelteNo
         /// <param name="password">SGKt SSO Sifre</param>
         private SaglikTesisiYardimciIslemleriClient GetProxy(string userName, string password)
         {
-            EndpointAddress address = new EndpointAddress("https://sgkt.sgk.gov.tr/medula/eczane/saglikTesisiYardimciIslemleriWS");
+            EndpointAddress address = new EndpointAddress(System.Configuration.ConfigurationManager.AppSettings["SgkUtilityOperationUrl"] ?? "https://sgkt.sgk.gov.tr/medula/eczane/saglikTesisiYardimciIslemleriWS");
             SaglikTesisiYardimciIslemleriClient service = new SaglikTesisiYardimciIslemleriClient(GetBinding(), address);
             service.ClientCredentials.UserName.UserName = userName;
             service.ClientCredentials.UserName.Password = password;

@@ -156,8 +156,8 @@ namespace ElleZa
                 tesisKodu = user.FacilityCode,
                 doktorTcKimlikNo = user.DoctorIdentityNumber
             };
-            utilityOperationWs.GetActiveIngredientSutList(etkin, user.UserName, user.Password);
-            return null;
+            etkinMaddeSutListesiSorguCevapDVO etkinMaddeSutListesiSorguCevapDVO = utilityOperationWs.GetActiveIngredientSutList(etkin, user.UserName, user.Password);
+            return DrugMapper.MapEtkinMaddeDVOListToActiveIngredientDtoList(etkinMaddeSutListesiSorguCevapDVO.etkinMaddeListesi.ToList(), EActiveIngredientType.LocalDrugActiveIngredient);
         }
 
         private static ilacListesiSorguIstekDVO GetilacListesiSorguIstekDVO(SgkUserDto user)

@@ -42,7 +42,7 @@ namespace ElleZa.Mapper
         public static Drug MapUserDtoToUser(DrugDto drugDto)
         {
             var config = new MapperConfiguration(cfg => {
-                cfg.CreateMap<Drug, DrugDto>();
+                cfg.CreateMap<DrugDto, Drug>();
             });
 
             IMapper iMapper = config.CreateMapper();
@@ -53,7 +53,7 @@ namespace ElleZa.Mapper
         public static List<Drug> MapDrugDtoListToDrugList(List<DrugDto> drugDtoList)
         {
             var config = new MapperConfiguration(cfg => {
-                cfg.CreateMap<Drug, DrugDto>();
+                cfg.CreateMap<DrugDto, Drug>();
             });
 
             IMapper iMapper = config.CreateMapper();
@@ -93,7 +93,7 @@ namespace ElleZa.Mapper
         public static List<ActiveIngredient> MapActiveIngredientDtoList2ActiveIngredientList(List<ActiveIngredientDto> activeIngredientDtoList)
         {
             var config = new MapperConfiguration(cfg => {
-                cfg.CreateMap<ActiveIngredient, ActiveIngredientDto>();
+                cfg.CreateMap<ActiveIngredientDto, ActiveIngredient>();
             });
 
             IMapper iMapper = config.CreateMapper();

@@ -16,6 +16,7 @@ using AlreTro.Entity;
 using ElleZa.EreceteDto;
 using System;
 using System.Collections.Generic;
+using System.Globalization;
 using System.Linq;
 
 
@@ -151,10 +152,9 @@ namespace ElleZa.Mapper
             prescription.ProtocolNumber = erecete.protokolNo;
             prescription.ProvisionTypeId = erecete.provizyonTipi;
             prescription.PrescriptionSubTypeId = erecete.receteAltTuru;
-            // Convert.ToDateTime parses the service's date string with the current thread culture.
-            // A "dd.MM.yyyy" string such as "07.03.2021" therefore reads as 7 March only under a
-            // culture that puts the day first, and a null string gives DateTime.MinValue.
-            prescription.PrescriptionDate = Convert.ToDateTime(erecete.receteTarihi);
+            // The service's "dd.MM.yyyy" date string is parsed in that format whatever the thread
+            // culture, so "07.03.2021" reads as 7 March; a null string gives DateTime.MinValue.
+            prescription.PrescriptionDate = ParseServiceDate(erecete.receteTarihi);
             prescription.PrescriptionTypeId = erecete.receteTuru;
             prescription.SerialNumber = erecete.seriNo;
             prescription.TrackingNumber = erecete.takipNo;
@@ -732,15 +732,23 @@ namespace ElleZa.Mapper
             // than mapped to an id.
             person.Gender = new GenderDto();
             person.Gender.Name = kisi.cinsiyeti;
-            // Parsed with the current culture, like the prescription date, so the service's
-            // "dd.MM.yyyy" string must be in a form that culture accepts. A null string gives
-            // DateTime.MinValue.
-            person.DateOfBirth = Convert.ToDateTime(kisi.dogumTarihi);
+            // Parsed in the service's "dd.MM.yyyy" format, like the prescription date. A null string
+            // gives DateTime.MinValue.
+            person.DateOfBirth = ParseServiceDate(kisi.dogumTarihi);
             person.LastName = kisi.soyadi;
             // The identity number is stored as received. Outbound mappers read it with .Value, so
             // it must be set before the DTO is sent back.
             person.IdentityNumber = kisi.tcKimlikNo;
             return person;
+        }
+
+        /// <summary>
+        /// Reads a date the service writes as "dd.MM.yyyy", in any thread culture. A null string
+        /// gives DateTime.MinValue.
+        /// </summary>
+        private static DateTime ParseServiceDate(string date)
+        {
+            return date == null ? DateTime.MinValue : DateTime.ParseExact(date, "dd.MM.yyyy", CultureInfo.InvariantCulture);
         }
 
 
@@ -1159,12 +1167,12 @@ namespace ElleZa.Mapper
 
         public static PrescriptionStatus MapPrescriptionStatusDtoToPrescriptionStatus(PrescriptionStatusDto prescriptionStatusDto)
         {
-            return GetPrescriptionSignatureMapperConfiguration().CreateMapper().Map<PrescriptionStatusDto, PrescriptionStatus>(prescriptionStatusDto);
+            return GetPrescriptionStatusMapperConfiguration().CreateMapper().Map<PrescriptionStatusDto, PrescriptionStatus>(prescriptionStatusDto);
         }
 
         public static PrescriptionStatusDto MapPrescriptionStatusToPrescriptionStatusDto(PrescriptionStatus prescriptionStatus)
         {
-            return GetPrescriptionSignatureMapperConfiguration().CreateMapper().Map<PrescriptionStatus, PrescriptionStatusDto>(prescriptionStatus);
+            return GetPrescriptionStatusMapperConfiguration().CreateMapper().Map<PrescriptionStatus, PrescriptionStatusDto>(prescriptionStatus);
         }
 
         /// <summary>
@@ -1200,153 +1208,165 @@ namespace ElleZa.Mapper
 
         #region Mapper Configuration
         /// <summary>
-        /// Each factory below returns a new MapperConfiguration holding a single entity-to-DTO map.
+        /// Each factory below returns a new MapperConfiguration holding a single entity-to-DTO map
+        /// and its reverse.
         /// Its public callers build a mapper from it and discard both after one Map call.
         /// </summary>
         private static MapperConfiguration GetPrescriptionMapperConfiguration()
         {
-            // The lambda registers Prescription to PrescriptionDto. Nested members such as drug or
+            // The lambda registers Prescription to PrescriptionDto and back. Nested members such as drug or
             // diagnosis collections get no explicit maps in this configuration.
             return new MapperConfiguration(cfg =>
             {
-                cfg.CreateMap<Prescription, PrescriptionDto>();
+                cfg.CreateMap<Prescription, PrescriptionDto>().ReverseMap();
             });
         }
 
         /// <summary>
-        /// Holds only the PrescriptionDrug to PrescriptionDrugDto map, which the drug-line helpers
-        /// use in both directions.
+        /// Holds the PrescriptionDrug to PrescriptionDrugDto map and its reverse, which the drug-line
+        /// helpers use in both directions.
         /// </summary>
         private static MapperConfiguration GetPrescriptionDrugMapperConfiguration()
         {
             return new MapperConfiguration(cfg =>
             {
-                cfg.CreateMap<PrescriptionDrug, PrescriptionDrugDto>();
+                cfg.CreateMap<PrescriptionDrug, PrescriptionDrugDto>().ReverseMap();
             });
         }
 
         /// <summary>
-        /// Holds only the PrescriptionDiagnosis to PrescriptionDiagnosisDto map for the
+        /// Holds the PrescriptionDiagnosis to PrescriptionDiagnosisDto map and its reverse for the
         /// diagnosis-line helpers.
         /// </summary>
         private static MapperConfiguration GetPrescriptionDiagnosisMapperConfiguration()
         {
             return new MapperConfiguration(cfg =>
             {
-                cfg.CreateMap<PrescriptionDiagnosis, PrescriptionDiagnosisDto>();
+                cfg.CreateMap<PrescriptionDiagnosis, PrescriptionDiagnosisDto>().ReverseMap();
             });
         }
 
         /// <summary>
-        /// Holds only the PrescriptionDescription to PrescriptionDescriptionDto map for the note
-        /// helpers.
+        /// Holds the PrescriptionDescription to PrescriptionDescriptionDto map and its reverse for the
+        /// note helpers.
         /// </summary>
         private static MapperConfiguration GetPrescriptionDescriptionMapperConfiguration()
         {
             return new MapperConfiguration(cfg =>
             {
-                cfg.CreateMap<PrescriptionDescription, PrescriptionDescriptionDto>();
+                cfg.CreateMap<PrescriptionDescription, PrescriptionDescriptionDto>().ReverseMap();
             });
         }
         /// <summary>
-        /// Holds only the Drug to DrugDto map for the drug catalogue helpers.
+        /// Holds the Drug to DrugDto map and its reverse for the drug catalogue helpers.
         /// </summary>
         private static MapperConfiguration GetDrugMapperConfiguration()
         {
             return new MapperConfiguration(cfg =>
             {
-                cfg.CreateMap<Drug, DrugDto>();
+                cfg.CreateMap<Drug, DrugDto>().ReverseMap();
             });
         }
         /// <summary>
-        /// Holds only the Usage to UsageDto map.
+        /// Holds the Usage to UsageDto map and its reverse.
         /// </summary>
         private static MapperConfiguration GetUsageMapperConfiguration()
         {
             return new MapperConfiguration(cfg =>
             {
-                cfg.CreateMap<Usage, UsageDto>();
+                cfg.CreateMap<Usage, UsageDto>().ReverseMap();
             });
         }
         /// <summary>
-        /// Holds only the UsagePeriodUnit to UsagePeriodUnitDto map.
+        /// Holds the UsagePeriodUnit to UsagePeriodUnitDto map and its reverse.
         /// </summary>
         private static MapperConfiguration GetUsagePeriodUnitMapperConfiguration()
         {
             return new MapperConfiguration(cfg =>
             {
-                cfg.CreateMap<UsagePeriodUnit, UsagePeriodUnitDto>();
+                cfg.CreateMap<UsagePeriodUnit, UsagePeriodUnitDto>().ReverseMap();
             });
         }
         /// <summary>
-        /// Holds only the ProvisionType to ProvisionTypeDto map.
+        /// Holds the ProvisionType to ProvisionTypeDto map and its reverse.
         /// </summary>
         private static MapperConfiguration GetProvisionTypeMapperConfiguration()
         {
             return new MapperConfiguration(cfg =>
             {
-                cfg.CreateMap<ProvisionType, ProvisionTypeDto>();
+                cfg.CreateMap<ProvisionType, ProvisionTypeDto>().ReverseMap();
             });
         }
         /// <summary>
-        /// Holds only the PrescriptionType to PrescriptionTypeDto map.
+        /// Holds the PrescriptionType to PrescriptionTypeDto map and its reverse.
         /// </summary>
         private static MapperConfiguration GetPrescriptionTypeMapperConfiguration()
         {
             return new MapperConfiguration(cfg =>
             {
-                cfg.CreateMap<PrescriptionType, PrescriptionTypeDto>();
+                cfg.CreateMap<PrescriptionType, PrescriptionTypeDto>().ReverseMap();
             });
         }
         /// <summary>
-        /// Holds only the PrescriptionSubType to PrescriptionSubTypeDto map.
+        /// Holds the PrescriptionSubType to PrescriptionSubTypeDto map and its reverse.
         /// </summary>
         private static MapperConfiguration GetPrescriptionSubTypeMapperConfiguration()
         {
             return new MapperConfiguration(cfg =>
             {
-                cfg.CreateMap<PrescriptionSubType, PrescriptionSubTypeDto>();
+                cfg.CreateMap<PrescriptionSubType, PrescriptionSubTypeDto>().ReverseMap();
             });
         }
         /// <summary>
-        /// Holds only the MedicalBranch to MedicalBranchDto map.
+        /// Holds the MedicalBranch to MedicalBranchDto map and its reverse.
         /// </summary>
         private static MapperConfiguration GetMedicalBranchMapperConfiguration()
         {
             return new MapperConfiguration(cfg =>
             {
-                cfg.CreateMap<MedicalBranch, MedicalBranchDto>();
+                cfg.CreateMap<MedicalBranch, MedicalBranchDto>().ReverseMap();
             });
         }
         /// <summary>
-        /// Holds only the Diagnosis to DiagnosisDto map for the diagnosis catalogue helpers.
+        /// Holds the Diagnosis to DiagnosisDto map and its reverse for the diagnosis catalogue helpers.
         /// </summary>
         private static MapperConfiguration GetDiagnosisMapperConfiguration()
         {
             return new MapperConfiguration(cfg =>
             {
-                cfg.CreateMap<Diagnosis, DiagnosisDto>();
+                cfg.CreateMap<Diagnosis, DiagnosisDto>().ReverseMap();
             });
         }
         /// <summary>
-        /// Holds only the DescriptionType to DescriptionTypeDto map.
+        /// Holds the DescriptionType to DescriptionTypeDto map and its reverse.
         /// </summary>
         private static MapperConfiguration GetDescriptionTypeMapperConfiguration()
         {
             return new MapperConfiguration(cfg =>
             {
-                cfg.CreateMap<DescriptionType, DescriptionTypeDto>();
+                cfg.CreateMap<DescriptionType, DescriptionTypeDto>().ReverseMap();
             });
         }
         /// <summary>
-        /// Holds only the PrescriptionSignature to PrescriptionSignatureDto map. The signature
-        /// helpers and the status helpers above all build their mappers from this configuration.
+        /// Holds the PrescriptionSignature to PrescriptionSignatureDto map and its reverse, for the
+        /// signature helpers.
         /// </summary>
         private static MapperConfiguration GetPrescriptionSignatureMapperConfiguration()
         {
             return new MapperConfiguration(cfg =>
             {
-                cfg.CreateMap<PrescriptionSignature, PrescriptionSignatureDto>();
+                cfg.CreateMap<PrescriptionSignature, PrescriptionSignatureDto>().ReverseMap();
+            });
+        }
+        /// <summary>
+        /// Holds the PrescriptionStatus to PrescriptionStatusDto map and its reverse, for the status
+        /// helpers.
+        /// </summary>
+        private static MapperConfiguration GetPrescriptionStatusMapperConfiguration()
+        {
+            return new MapperConfiguration(cfg =>
+            {
+                cfg.CreateMap<PrescriptionStatus, PrescriptionStatusDto>().ReverseMap();
             });
         }
         #endregion

@@ -1,0 +1,53 @@
+using System;
+using System.Collections.Generic;
+using ElleZa.Dto;
+
+namespace Backend.Tests
+{
+    /// <summary>Data the tests share: the SGK stand-in's user and a prescription it accepts.</summary>
+    public static class Samples
+    {
+        public const long DoctorIdentityNumber = 10000000146;
+        public const long PatientIdentityNumber = 12345678950;
+        public const int FacilityCode = 11069032;
+
+        public static SgkUserDto SgkUser() => new SgkUserDto
+        {
+            UserName = "10000000146",
+            Password = "sgk1234",
+            PinCode = BESSignTests.Pin,
+            FacilityCode = FacilityCode,
+            DoctorIdentityNumber = DoctorIdentityNumber,
+        };
+
+        public static PrescriptionDto Prescription() => new PrescriptionDto
+        {
+            FacilityCode = FacilityCode,
+            DoctorIdentityNumber = DoctorIdentityNumber,
+            DoctorName = "Ayşe",
+            DoctorLastName = "Yılmaz",
+            DoctorMedicalBranchCode = 1100,
+            DoctorCertificateCode = 0,
+            IdentityNumber = PatientIdentityNumber,
+            PrescriptionDate = new DateTime(2021, 3, 25),
+            ProtocolNumber = "7",
+            PrescriptionTypeId = 1,
+            PrescriptionSubTypeId = 1,
+            ProvisionTypeId = 1,
+            SerialNumber = "S-9",
+            TrackingNumber = "T-9",
+            Person = new PersonDto { Name = "Ali", LastName = "Demir", IdentityNumber = PatientIdentityNumber, GenderId = 1, DateOfBirth = new DateTime(1980, 3, 7) },
+            PrescriptionDrugs = new List<PrescriptionDrugDto>
+            {
+                new PrescriptionDrugDto
+                {
+                    Barcode = 8690000000001, Name = "PARASETAMOL 500 MG 20 TABLET", Piece = 1, Dose1 = 2, Dose2 = 1.5m,
+                    UsagePeriod = 1, UsagePeriodUnitId = 3, UsageId = 0,
+                    PrescriptionDrugDescriptions = new List<PrescriptionDescriptionDto> { new PrescriptionDescriptionDto { DescriptionTypeId = 2, Description = "Tok karnına" } }
+                }
+            },
+            PrescriptionDiagnosis = new List<PrescriptionDiagnosisDto> { new PrescriptionDiagnosisDto { Diagnosis = new DiagnosisDto { Code = "J06", Name = "Üst solunum yolu enfeksiyonu" } } },
+            PrescriptionDescriptions = new List<PrescriptionDescriptionDto> { new PrescriptionDescriptionDto { DescriptionTypeId = 1, Description = "Kontrol 1 hafta sonra" } },
+        };
+    }
+}
