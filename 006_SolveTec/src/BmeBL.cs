@@ -1,6 +1,4 @@
 using AutoMapper;
-using AlreTro.Dao.BlobDao;
-using AlreTro.Dao.UserDao;
 using AlreTro.Entity;
 using SolveTec.Dto;
 using System.Collections.Generic;

@@ -9,6 +9,7 @@ using AlreTro.Dao;
 using AlreTro.Entity;
 using ElleZa;
 using ElleZa.Dto;
+using ElleZa.Mapper;
 using BelteNo;
 using SyvotixEimzaFactory;
 using SolveTec.Mapper;
@@ -497,7 +498,7 @@ namespace SolveTec
                 prescriptionDescriptions = PrescriptionMapper.MapPrescriptionDescriptionListToPrescriptionDescriptionDtoList(provider.Select<PrescriptionDescription>(x => prescriptionIds.Contains(x.PrescriptionId)).ToList());
 
                 int[] personIds = prescriptions.Select(x => x.PersonId).ToArray();
-                List<PersonDto> persons = PrescriptionMapper.MapPersonListToPersonDtoList(provider.Select<Person>(x => personIds.Contains(x.Id)).ToList());
+                List<ElleZa.Dto.PersonDto> persons = PrescriptionMapper.MapPersonListToPersonDtoList(provider.Select<Person>(x => personIds.Contains(x.Id)).ToList());
 
                 List<PrescriptionTypeDto> prescriptionTypes = GetPrescriptionTypeList(provider);
                 List<PrescriptionSubTypeDto> prescriptionSubTypes = GetPrescriptionSubTypeList(provider);

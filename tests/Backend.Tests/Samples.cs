@@ -1,6 +1,10 @@
 using System;
 using System.Collections.Generic;
+using System.Linq;
+using AlreTro.Entity;
 using ElleZa.Dto;
+using SolveTec;
+using Syvotix.DataAccess.Provider;
 
 namespace Backend.Tests
 {
@@ -19,6 +23,48 @@ namespace Backend.Tests
             FacilityCode = FacilityCode,
             DoctorIdentityNumber = DoctorIdentityNumber,
         };
+
+        /// <summary>A new corporation whose parameters are the SGK stand-in's user, the token's PIN and
+        /// the doctor's codes; returns its id.</summary>
+        public static int Corporation()
+        {
+            var corporation = new Corporation { Name = DatabaseFixture.Unique("Kurum") };
+            var db = DataBase.DataAccessProvider();
+            db.Save(corporation);
+            var values = new Dictionary<ParameterTypeEnum, string>
+            {
+                [ParameterTypeEnum.FacilityCode] = FacilityCode.ToString(),
+                [ParameterTypeEnum.DoctorIdentityNumber] = DoctorIdentityNumber.ToString(),
+                [ParameterTypeEnum.DoctorMedicalBranchCode] = "1100",
+                [ParameterTypeEnum.DoctorCertificateCode] = "0",
+                [ParameterTypeEnum.UserName] = "10000000146",
+                [ParameterTypeEnum.Password] = "sgk1234",
+                [ParameterTypeEnum.PinCode] = BESSignTests.Pin,
+                [ParameterTypeEnum.IsTest] = "true",
+            };
+            foreach (var value in values)
+                db.Save(new Parameter { CorporationId = corporation.Id, ParameterTypeId = (int)value.Key, Value = value.Value });
+            return corporation.Id;
+        }
+
+        /// <summary>Saves an entity of a test and returns it.</summary>
+        public static T Saved<T>(T entity) where T : Syvotix.DataAccess.Provider.Abstract.BaseEntity
+        {
+            DataBase.DataAccessProvider().Save(entity);
+            return entity;
+        }
+
+        /// <summary>A prescription of a new corporation, with a saved person, drug and diagnosis.</summary>
+        public static PrescriptionDto SavablePrescription()
+        {
+            var prescription = Prescription();
+            prescription.CorporationId = Corporation();
+            prescription.PersonId = Saved(new Person { Name = "Ali", LastName = "Demir", IdentityNumber = PatientIdentityNumber, GenderId = 1, CorporationId = prescription.CorporationId }).Id;
+            prescription.PrescriptionDrugs.Single().DrugId = Saved(new Drug { Name = "PARASETAMOL 500 MG 20 TABLET", Barcode = 8690000000001 }).Id;
+            prescription.PrescriptionDiagnosis.Single().DiagnosisId = Saved(new Diagnosis { Code = "J06", Name = "Üst solunum yolu enfeksiyonu" }).Id;
+            prescription.PrescriptionStatusId = 1;
+            return prescription;
+        }
 
         public static PrescriptionDto Prescription() => new PrescriptionDto
         {

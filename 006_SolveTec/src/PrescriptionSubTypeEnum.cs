@@ -1,0 +1,8 @@
+namespace SolveTec
+{
+    /// <summary>Ids of the PrescriptionSubType rows.</summary>
+    public enum PrescriptionSubTypeEnum
+    {
+        Normal = 1
+    }
+}
