@@ -1,6 +1,6 @@
 #!/usr/bin/env bash
-# Builds everything and runs all tests: starts PostgreSQL if it is not running, creates the test
-# database and loads the schema, builds the solution, starts the stand-ins (stubs/standins.sh),
+# Builds everything and runs all tests: starts PostgreSQL if it is not running, makes the database
+# anew and loads the schema and the stand-ins' seed, builds the solution, starts the stand-ins (stubs/standins.sh),
 # runs the tests and stops what it started.
 set -u
 cd "$(dirname "$0")"
@@ -19,8 +19,10 @@ trap cleanup EXIT
 psql_pg() { su postgres -c "psql -v ON_ERROR_STOP=1 -q $*"; }
 psql_pg "-tc \"SELECT 1 FROM pg_roles WHERE rolname='backend'\"" | grep -q 1 ||
   psql_pg "-c \"CREATE ROLE backend LOGIN PASSWORD 'backend'\""
-psql_pg "-c 'DROP DATABASE IF EXISTS backend_test'" && psql_pg "-c 'CREATE DATABASE backend_test OWNER backend'" || exit 1
-PGPASSWORD=backend psql -v ON_ERROR_STOP=1 -q -h 127.0.0.1 -U backend -d backend_test -f 005_AlreTro/db/schema.sql || exit 1
+psql_pg "-c 'DROP DATABASE IF EXISTS backend'" && psql_pg "-c 'CREATE DATABASE backend OWNER backend'" || exit 1
+for f in 005_AlreTro/db/schema.sql stubs/ApiService/seed.sql; do
+  PGPASSWORD=backend psql -v ON_ERROR_STOP=1 -q -h 127.0.0.1 -U backend -d backend -f $f || exit 1
+done
 
 dotnet build Backend.sln -v q -nologo || exit 1
 bash stubs/standins.sh start || exit 1

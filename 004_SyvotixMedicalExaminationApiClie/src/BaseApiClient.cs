@@ -10,7 +10,7 @@ namespace Syvotix.MedicalExamination.Api.Client
         public HttpClient Client { get; set; }
         public BaseApiClient()
         {
-            ApiUrl = "https://api.erecete.example/api/";
+            ApiUrl = System.Configuration.ConfigurationManager.AppSettings["ApiUrl"] ?? "https://api.erecete.example/api/";
             Client = new HttpClient();
             Client.BaseAddress = new Uri(ApiUrl);
         }

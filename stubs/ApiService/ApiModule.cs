@@ -1,0 +1,59 @@
+// The routes of the web API stand-in (see Program.cs). Login hands out a random bearer token kept in
+// memory for the user; every other route needs it and answers the Result<T> JSON of the business logic.
+using System;
+using System.Collections.Concurrent;
+using System.Linq;
+using System.Web;
+using ElleZa.Dto;
+using Nancy;
+using Nancy.Extensions;
+using Newtonsoft.Json;
+using SolveTec;
+using SolveTec.Dto;
+
+namespace ApiService
+{
+    public class ApiModule : NancyModule
+    {
+        private static readonly ConcurrentDictionary<string, UserDto> Tokens = new ConcurrentDictionary<string, UserDto>();
+
+        public ApiModule() : base("/api")
+        {
+            Post["/Login"] = _ =>
+            {
+                var form = HttpUtility.ParseQueryString(Request.Body.AsString());
+                var login = AccountBL.GetUserByEmailAndPassword(form["username"], form["password"]);
+                if (form["grant_type"] != "password" || !login.Status)
+                    return Text(HttpStatusCode.BadRequest, login.Status ? "unsupported_grant_type" : login.Message);
+
+                var token = Guid.NewGuid().ToString("N");
+                Tokens[token] = login.Items.Single();
+                return Json(new { access_token = token, token_type = "bearer", username = form["username"] });
+            };
+
+            Get["/User"] = _ => Authorized(user => AccountBL.GetUserById(user.Id));
+            Get["/Parameter"] = _ => Authorized(user => ParameterBL.GetParameterList(user.CorporationId));
+            Get["/Prescription"] = _ => Authorized(user => Request.Query.Id.HasValue
+                ? PrescriptionBL.GetPrescription((int)Request.Query.Id, true, true, true)
+                : PrescriptionBL.GetPrescriptionListByCorporationId(user.CorporationId));
+            Post["/Prescription"] = _ => Authorized(user => PrescriptionBL.SavePrescription(Body<PrescriptionDto>()));
+            Get["/PrescriptionSignature"] = _ => Authorized(user => PrescriptionBL.GetPrescriptionSignature((int)Request.Query.Id));
+            Post["/PrescriptionSignature"] = _ => Authorized(user => PrescriptionBL.SavePrescriptionSignature(Body<PrescriptionSignatureDto>()));
+        }
+
+        private Response Authorized(Func<UserDto, object> answer)
+        {
+            var header = Request.Headers.Authorization ?? "";
+            if (!header.StartsWith("Bearer ") || !Tokens.TryGetValue(header.Substring("Bearer ".Length), out var user))
+                return Text(HttpStatusCode.Unauthorized, "Authorization has been denied for this request.");
+            return Json(answer(user));
+        }
+
+        private T Body<T>() => JsonConvert.DeserializeObject<T>(Request.Body.AsString());
+
+        private static Response Json(object value) => Text(HttpStatusCode.OK, JsonConvert.SerializeObject(value), "application/json");
+
+        private static Response Text(HttpStatusCode status, string text, string contentType = "text/plain") =>
+            new Response { StatusCode = status, ContentType = contentType + "; charset=utf-8", Contents = stream => { var bytes = System.Text.Encoding.UTF8.GetBytes(text); stream.Write(bytes, 0, bytes.Length); } };
+    }
+}
