@@ -54,7 +54,9 @@ namespace Syvotix.MedicalExamination.Agent
                 var bytes = Encoding.UTF8.GetBytes(JsonConvert.SerializeObject(message));
                 pipeMessageClient.Write(bytes, 0, bytes.Length);
                 pipeMessageClient.Flush();
-                pipeMessageClient.WaitForPipeDrain();
+                // Pipes over Unix sockets (Mono) cannot wait for the reader; it is a Windows pipe call.
+                if (System.Environment.OSVersion.Platform == System.PlatformID.Win32NT)
+                    pipeMessageClient.WaitForPipeDrain();
                 pipeMessageClient.Close();
             }
         }

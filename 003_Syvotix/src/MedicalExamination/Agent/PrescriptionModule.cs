@@ -1,5 +1,6 @@
 using Syvotix.Common.Contract.Contract;
 using Syvotix.MedicalExamination.Api.Client;
+using ElleZa.Enum;
 using SyvotixEimzaFactory;
 using SolveTec;
 using Microsoft.CSharp.RuntimeBinder;
@@ -17,13 +18,13 @@ namespace Syvotix.MedicalExamination.Agent
     {
         public PrescriptionModule() : base(true)
         {
-            Post("/SignString/{pin}", p => JsonConvert.SerializeObject(BESSign.Sign(p.pin.Value, Context.Request.Body.AsString())));
+            Post["/SignString/{pin}"] = p => JsonConvert.SerializeObject(BESSign.Sign(p.pin.Value, Context.Request.Body.AsString()));
 
-            Post("/SignPrescription/{Id}", p => JsonConvert.SerializeObject(SignPrescription(int.Parse(p.Id.Value))));
+            Post["/SignPrescription/{Id}"] = p => JsonConvert.SerializeObject(SignPrescription(int.Parse(p.Id.Value)));
 
-            Post("/SendPrescriptionToSgk/{Id}", p => JsonConvert.SerializeObject(SendPrescriptionToSgk(int.Parse(p.Id.Value))));
+            Post["/SendPrescriptionToSgk/{Id}"] = p => JsonConvert.SerializeObject(SendPrescriptionToSgk(int.Parse(p.Id.Value)));
 
-            Post("/DeletePrescriptionFromSgk/{Id}", p => JsonConvert.SerializeObject(DeletePrescriptionFromSgk(int.Parse(p.Id.Value))));
+            Post["/DeletePrescriptionFromSgk/{Id}"] = p => JsonConvert.SerializeObject(DeletePrescriptionFromSgk(int.Parse(p.Id.Value)));
 
         }
 
@@ -75,7 +76,7 @@ namespace Syvotix.MedicalExamination.Agent
 
                 if (SgkResultDto.Code == "0000")
                 {
-                    PrescriptionDto.PrescriptionStatusId = (int)EPrescriptionStatus.Sended;
+                    PrescriptionDto.PrescriptionStatusId = (int)EPrescriptionStatus.SentToSGK;
                     PrescriptionDto.PrescriptionNumber = SgkResultDto.Prescription.PrescriptionNumber;
                 }
                 else

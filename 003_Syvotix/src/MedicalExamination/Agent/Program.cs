@@ -16,6 +16,10 @@ namespace Syvotix.MedicalExamination.Agent
             bool isntance;
             using (var Mutex = new Mutex(true, "Syvotix.eRecete.Agent", out isntance))
             {
+                // Outside Windows (Mono) a named mutex is seen by its own process only: there the
+                // agent's web server port tells whether the agent already runs.
+                if (Environment.OSVersion.Platform != PlatformID.Win32NT)
+                    isntance = !WebServer.IsPortAlreadyHost();
                 if (isntance)
                 {
                     Application.EnableVisualStyles();

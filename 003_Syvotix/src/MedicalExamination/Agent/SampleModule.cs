@@ -7,14 +7,14 @@ namespace Syvotix.MedicalExamination.Agent
     {
         public SampleModule()
         {
-            Get("/", args => "Hello World!");
+            Get["/"] = args => "Hello World!";
 
-            Post("/sum", args =>
+            Post["/sum"] = args =>
             {
                 var subTotal = this.Bind<int>();
 
                 return (subTotal + 5).ToString();
-            });
+            };
         }
     }
 }

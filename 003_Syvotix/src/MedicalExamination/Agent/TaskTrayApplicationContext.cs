@@ -74,7 +74,7 @@ namespace Syvotix.MedicalExamination.Agent
                         try
                         {
                             byte[] fb = System.IO.File.ReadAllBytes(fn);
-                            Contract.Result<string> rslt = BESSign.SignByteArray(pin, fb);
+                            Syvotix.Common.Contract.Contract.Result<string> rslt = BESSign.SignByteArray(pin, fb);
                             if (rslt.Status)
                                 System.IO.File.WriteAllText(fn + ".xsig", rslt.Items.First());
                             else
@@ -276,6 +276,10 @@ namespace Syvotix.MedicalExamination.Agent
 
         private static PipeSecurity GetPipeSecurity()
         {
+            // Only Windows has pipe access rules; elsewhere the pipe is made without them.
+            if (Environment.OSVersion.Platform != PlatformID.Win32NT)
+                return null;
+
             PipeSecurity ps = new PipeSecurity();
 
             SecurityIdentifier currentUser = WindowsIdentity.GetCurrent().User;
@@ -293,7 +297,9 @@ namespace Syvotix.MedicalExamination.Agent
             {
                 PipeServer = (NamedPipeServerStream)data.AsyncState;
                 PipeServer.EndWaitForConnection(data);
-                PipeServer.WaitForPipeDrain();
+                // Pipes over Unix sockets (Mono) cannot wait for the reader; it is a Windows pipe call.
+                if (Environment.OSVersion.Platform == PlatformID.Win32NT)
+                    PipeServer.WaitForPipeDrain();
 
                 Byte[] bRequest = new Byte[4096];
                 int dataRead = PipeServer.Read(bRequest, 0, 4096);

@@ -1,0 +1,125 @@
+using System;
+using System.Linq;
+using System.Net.Http;
+using System.Text;
+using ElleZa.Dto;
+using ElleZa.Enum;
+using Newtonsoft.Json;
+using SolveTec;
+using Syvotix.Common.Contract.Contract;
+using Syvotix.MedicalExamination.Agent;
+using Xunit;
+
+namespace Backend.Tests
+{
+    /// <summary>Runs the agent's web server for the tests, as the tray application starts it.</summary>
+    public class WebServerFixture : IDisposable
+    {
+        private readonly WebServer webServer = new WebServer();
+
+        public WebServerFixture() => webServer.Start();
+
+        public void Dispose() => webServer.Stop();
+    }
+
+    /// <summary>The agent's web routes over HTTP, with the API and SGK stand-ins running.</summary>
+    [Collection("db")]
+    public class AgentWebServerTests : IClassFixture<WebServerFixture>
+    {
+        private static readonly HttpClient Client = new HttpClient { BaseAddress = new Uri(WebServer.BaseAddress) };
+
+        private static HttpResponseMessage Post(string path, string body = "") =>
+            Client.PostAsync(path, new StringContent(body, Encoding.UTF8, "application/json")).Result;
+
+        private static Result<T> Answer<T>(string path, string body = "") =>
+            JsonConvert.DeserializeObject<Result<T>>(Post(path, body).Content.ReadAsStringAsync().Result);
+
+        private static int NewPrescription(Action<PrescriptionDto> change = null)
+        {
+            var prescription = Samples.SavablePrescription();
+            prescription.CorporationId = 1;
+            change?.Invoke(prescription);
+            return PrescriptionBL.SavePrescription(prescription, true).Items.Single().Id;
+        }
+
+        private static PrescriptionDto Stored(int id) => PrescriptionBL.GetPrescription(id, true, true, true).Items.Single();
+
+        [Fact]
+        public void The_sample_routes_answer_and_the_prescription_routes_allow_other_origins()
+        {
+            Assert.Equal("Hello World!", Client.GetStringAsync("/").Result);
+            Assert.Equal("15", Post("/sum", "10").Content.ReadAsStringAsync().Result);
+
+            var headers = Post("/SignString/" + BESSignTests.Pin, "x").Headers;
+            Assert.Equal("*", headers.GetValues("Access-Control-Allow-Origin").Single());
+            Assert.Equal("POST,GET", headers.GetValues("Access-Control-Allow-Methods").Single());
+            Assert.Equal("Accept, Origin, Content-type", headers.GetValues("Access-Control-Allow-Headers").Single());
+        }
+
+        [Fact]
+        public void SignString_signs_the_body_and_refuses_a_wrong_pin()
+        {
+            var signed = Answer<string>("/SignString/" + BESSignTests.Pin, "{\"belge\":\"reçete\"}");
+            Assert.True(signed.Status, signed.Message);
+            Assert.Equal("{\"belge\":\"reçete\"}", Encoding.UTF8.GetString(BESSignTests.VerifiedContent(signed.Items.Single())));
+
+            var refused = Answer<string>("/SignString/0000", "x");
+            Assert.False(refused.Status);
+            Assert.Equal("Token pin kodu hatalı!", refused.Message);
+        }
+
+        [Fact]
+        public void SignPrescription_signs_the_prescription_of_the_api_and_marks_it_signed()
+        {
+            var id = NewPrescription();
+            var answer = Answer<PrescriptionDto>("/SignPrescription/" + id);
+            Assert.True(answer.Status, answer.Message);
+
+            var stored = Stored(id);
+            Assert.Equal((int)EPrescriptionStatus.Signed, stored.PrescriptionStatusId);
+            Assert.Contains("<ilacAdi>PARASETAMOL 500 MG 20 TABLET</ilacAdi>", stored.PrescriptionSignature.SignedXml);
+            Assert.Equal(Encoding.UTF8.GetBytes(stored.PrescriptionSignature.SignedXml), BESSignTests.VerifiedContent(stored.PrescriptionSignature.Signature));
+        }
+
+        [Fact]
+        public void SendPrescriptionToSgk_keeps_the_number_code_and_message_of_sgk_or_its_refusal()
+        {
+            var id = NewPrescription();
+            Answer<PrescriptionDto>("/SignPrescription/" + id);
+            var sent = Answer<PrescriptionDto>("/SendPrescriptionToSgk/" + id);
+            Assert.True(sent.Status, sent.Message);
+            var stored = Stored(id);
+            Assert.Equal((int)EPrescriptionStatus.SentToSGK, stored.PrescriptionStatusId);
+            Assert.Equal(7, stored.PrescriptionNumber.Length);
+            Assert.Equal("0000", stored.SgkCode);
+            Assert.Equal("Reçete kaydedildi.", stored.SgkMessage);
+
+            var withoutDrugs = NewPrescription(x => x.PrescriptionDrugs.Clear());
+            Answer<PrescriptionDto>("/SignPrescription/" + withoutDrugs);
+            var refused = Answer<PrescriptionDto>("/SendPrescriptionToSgk/" + withoutDrugs);
+            Assert.False(refused.Status);
+            Assert.Equal("Reçetede en az bir ilaç bulunmalıdır.", refused.Message);
+            Assert.Equal("1004", Stored(withoutDrugs).SgkCode);
+            Assert.Equal((int)EPrescriptionStatus.Signed, Stored(withoutDrugs).PrescriptionStatusId);
+        }
+
+        [Fact]
+        public void DeletePrescriptionFromSgk_clears_the_number_and_marks_it_signed_again()
+        {
+            var id = NewPrescription();
+            Answer<PrescriptionDto>("/SignPrescription/" + id);
+            Answer<PrescriptionDto>("/SendPrescriptionToSgk/" + id);
+
+            var deleted = Answer<PrescriptionDto>("/DeletePrescriptionFromSgk/" + id);
+            Assert.True(deleted.Status, deleted.Message);
+            var stored = Stored(id);
+            Assert.Equal("", stored.PrescriptionNumber);
+            Assert.Equal((int)EPrescriptionStatus.Signed, stored.PrescriptionStatusId);
+            Assert.Equal("Reçete silindi.", stored.SgkMessage);
+
+            var again = Answer<PrescriptionDto>("/DeletePrescriptionFromSgk/" + id);
+            Assert.False(again.Status);
+            Assert.Equal("Silinecek reçete bulunamadı.", again.Message);
+        }
+    }
+}
