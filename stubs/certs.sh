@@ -9,6 +9,7 @@
 set -eu
 cd "$(dirname "$0")"
 if [ ! -f token/token.p12 ]; then
+  mkdir -p token
   tmp=$(mktemp -d)
   openssl req -x509 -newkey rsa:2048 -nodes -days 3650 -keyout "$tmp/key.pem" -out "$tmp/cert.pem" \
     -subj "/CN=Test Doktor/serialNumber=10000000146" -addext "keyUsage=digitalSignature,nonRepudiation" 2>/dev/null

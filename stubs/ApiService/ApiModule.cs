@@ -24,7 +24,7 @@ namespace ApiService
                 var form = HttpUtility.ParseQueryString(Request.Body.AsString());
                 var login = AccountBL.GetUserByEmailAndPassword(form["username"], form["password"]);
                 if (form["grant_type"] != "password" || !login.Status)
-                    return Text(HttpStatusCode.BadRequest, login.Status ? "unsupported_grant_type" : login.Message);
+                    return Plain(HttpStatusCode.BadRequest, login.Status ? "unsupported_grant_type" : login.Message);
 
                 var token = Guid.NewGuid().ToString("N");
                 Tokens[token] = login.Items.Single();
@@ -45,15 +45,15 @@ namespace ApiService
         {
             var header = Request.Headers.Authorization ?? "";
             if (!header.StartsWith("Bearer ") || !Tokens.TryGetValue(header.Substring("Bearer ".Length), out var user))
-                return Text(HttpStatusCode.Unauthorized, "Authorization has been denied for this request.");
+                return Plain(HttpStatusCode.Unauthorized, "Authorization has been denied for this request.");
             return Json(answer(user));
         }
 
         private T Body<T>() => JsonConvert.DeserializeObject<T>(Request.Body.AsString());
 
-        private static Response Json(object value) => Text(HttpStatusCode.OK, JsonConvert.SerializeObject(value), "application/json");
+        private static Response Json(object value) => Plain(HttpStatusCode.OK, JsonConvert.SerializeObject(value), "application/json");
 
-        private static Response Text(HttpStatusCode status, string text, string contentType = "text/plain") =>
+        private static Response Plain(HttpStatusCode status, string text, string contentType = "text/plain") =>
             new Response { StatusCode = status, ContentType = contentType + "; charset=utf-8", Contents = stream => { var bytes = System.Text.Encoding.UTF8.GetBytes(text); stream.Write(bytes, 0, bytes.Length); } };
     }
 }
