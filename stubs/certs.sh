@@ -21,7 +21,10 @@ if [ ! -f tls/sgk.crt ]; then
   openssl req -x509 -newkey rsa:2048 -nodes -days 3650 -keyout tls/sgk.key -out tls/sgk.crt \
     -subj "/CN=127.0.0.1" -addext "subjectAltName=DNS:127.0.0.1,IP:127.0.0.1,DNS:localhost" 2>/dev/null
 fi
-if ! cmp -s tls/sgk.crt /usr/local/share/ca-certificates/backend-sgk-standin.crt; then
-  cp tls/sgk.crt /usr/local/share/ca-certificates/backend-sgk-standin.crt
+trusted=/usr/local/share/ca-certificates/backend-sgk-standin.crt
+if ! cmp -s tls/sgk.crt $trusted; then
+  # An older one goes first: Mono's store names certificates by subject, and keeps the old one else.
+  if [ -f $trusted ]; then rm $trusted; update-ca-certificates >/dev/null; fi
+  cp tls/sgk.crt $trusted
   update-ca-certificates >/dev/null
 fi
