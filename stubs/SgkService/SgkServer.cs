@@ -101,9 +101,8 @@ public class SgkServer
 
     private object[] Delete(XElement message)
     {
-        var number = Text(message, "ereceteNo") ?? "";
-        return Remove(entry => entries.TryGetValue(number, out var found) && found == entry
-            && entry.Facility.ToString() == Text(message, "tesisKodu") && entry.Doctor.ToString() == Text(message, "doktorTcKimlikNo"));
+        var number = Text(message, "ereceteNo");
+        return Remove(message, (entryNumber, entry) => entryNumber == number);
     }
 
     private object[] DeleteSigned(XElement message)
@@ -111,15 +110,16 @@ public class SgkServer
         var content = SignedContent(Text(message, "imzaliEreceteSil"));
         if (content == null)
             return Result("2001", "E-imza doğrulanamadı.");
-        return Remove(entry => entry.SignedContent != null && entry.SignedContent.SequenceEqual(content)
-            && entry.Facility.ToString() == Text(message, "tesisKodu") && entry.Doctor.ToString() == Text(message, "doktorTcKimlikNo"));
+        return Remove(message, (entryNumber, entry) => entry.SignedContent != null && entry.SignedContent.SequenceEqual(content));
     }
 
-    private object[] Remove(Func<Entry, bool> match)
+    /// <summary>Removes the matching prescription that the message's facility and doctor entered.</summary>
+    private object[] Remove(XElement message, Func<string, Entry, bool> match)
     {
         lock (entries)
         {
-            var number = entries.FirstOrDefault(x => match(x.Value)).Key;
+            var number = entries.FirstOrDefault(x => match(x.Key, x.Value)
+                && x.Value.Facility.ToString() == Text(message, "tesisKodu") && x.Value.Doctor.ToString() == Text(message, "doktorTcKimlikNo")).Key;
             if (number == null)
                 return Result("3001", "Silinecek reçete bulunamadı.");
             entries.Remove(number);
