@@ -7,6 +7,7 @@ using System.Web;
 using ElleZa.Dto;
 using Nancy;
 using Nancy.Extensions;
+using Nancy.Responses;
 using Newtonsoft.Json;
 using SolveTec;
 using SolveTec.Dto;
@@ -54,6 +55,6 @@ namespace ApiService
         private static Response Json(object value) => Plain(HttpStatusCode.OK, JsonConvert.SerializeObject(value), "application/json");
 
         private static Response Plain(HttpStatusCode status, string text, string contentType = "text/plain") =>
-            new Response { StatusCode = status, ContentType = contentType + "; charset=utf-8", Contents = stream => { var bytes = System.Text.Encoding.UTF8.GetBytes(text); stream.Write(bytes, 0, bytes.Length); } };
+            new TextResponse(status, text) { ContentType = contentType + "; charset=utf-8" };
     }
 }
