@@ -36,9 +36,20 @@ namespace SyvotixEimzaFactory
                 return result;
             }
 
+            X509Certificate2 certificate;
             try
             {
-                X509Certificate2 certificate = new X509Certificate2(tokenPath, pin);
+                certificate = new X509Certificate2(tokenPath, pin);
+            }
+            catch (CryptographicException)
+            {
+                result.Status = false;
+                result.Message = "Token pin kodu hatalı!";
+                return result;
+            }
+
+            try
+            {
                 SignedCms signedCms = new SignedCms(new ContentInfo(data), false);
                 CmsSigner signer = new CmsSigner(certificate)
                 {
@@ -47,11 +58,6 @@ namespace SyvotixEimzaFactory
                 };
                 signedCms.ComputeSignature(signer);
                 result.Items.Add(Convert.ToBase64String(signedCms.Encode()));
-            }
-            catch (CryptographicException)
-            {
-                result.Status = false;
-                result.Message = "Token pin kodu hatalı!";
             }
             catch (Exception ex)
             {
