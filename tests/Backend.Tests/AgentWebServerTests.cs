@@ -5,7 +5,6 @@ using System.Text;
 using ElleZa.Dto;
 using ElleZa.Enum;
 using Newtonsoft.Json;
-using SolveTec;
 using Syvotix.Common.Contract.Contract;
 using Syvotix.MedicalExamination.Agent;
 using Xunit;
@@ -34,16 +33,6 @@ namespace Backend.Tests
         private static Result<T> Answer<T>(string path, string body = "") =>
             JsonConvert.DeserializeObject<Result<T>>(Post(path, body).Content.ReadAsStringAsync().Result);
 
-        private static int NewPrescription(Action<PrescriptionDto> change = null)
-        {
-            var prescription = Samples.SavablePrescription();
-            prescription.CorporationId = 1;
-            change?.Invoke(prescription);
-            return PrescriptionBL.SavePrescription(prescription, true).Items.Single().Id;
-        }
-
-        private static PrescriptionDto Stored(int id) => PrescriptionBL.GetPrescription(id, true, true, true).Items.Single();
-
         [Fact]
         public void The_sample_routes_answer_and_the_prescription_routes_allow_other_origins()
         {
@@ -71,11 +60,11 @@ namespace Backend.Tests
         [Fact]
         public void SignPrescription_signs_the_prescription_of_the_api_and_marks_it_signed()
         {
-            var id = NewPrescription();
+            var id = Samples.SavedPrescriptionId(1);
             var answer = Answer<PrescriptionDto>("/SignPrescription/" + id);
             Assert.True(answer.Status, answer.Message);
 
-            var stored = Stored(id);
+            var stored = Samples.Read(id);
             Assert.Equal((int)EPrescriptionStatus.Signed, stored.PrescriptionStatusId);
             Assert.Contains("<ilacAdi>PARASETAMOL 500 MG 20 TABLET</ilacAdi>", stored.PrescriptionSignature.SignedXml);
             Assert.Equal(Encoding.UTF8.GetBytes(stored.PrescriptionSignature.SignedXml), BESSignTests.VerifiedContent(stored.PrescriptionSignature.Signature));
@@ -84,35 +73,35 @@ namespace Backend.Tests
         [Fact]
         public void SendPrescriptionToSgk_keeps_the_number_code_and_message_of_sgk_or_its_refusal()
         {
-            var id = NewPrescription();
+            var id = Samples.SavedPrescriptionId(1);
             Answer<PrescriptionDto>("/SignPrescription/" + id);
             var sent = Answer<PrescriptionDto>("/SendPrescriptionToSgk/" + id);
             Assert.True(sent.Status, sent.Message);
-            var stored = Stored(id);
+            var stored = Samples.Read(id);
             Assert.Equal((int)EPrescriptionStatus.SentToSGK, stored.PrescriptionStatusId);
             Assert.Equal(7, stored.PrescriptionNumber.Length);
             Assert.Equal("0000", stored.SgkCode);
             Assert.Equal("Reçete kaydedildi.", stored.SgkMessage);
 
-            var withoutDrugs = NewPrescription(x => x.PrescriptionDrugs.Clear());
+            var withoutDrugs = Samples.SavedPrescriptionId(1, x => x.PrescriptionDrugs.Clear());
             Answer<PrescriptionDto>("/SignPrescription/" + withoutDrugs);
             var refused = Answer<PrescriptionDto>("/SendPrescriptionToSgk/" + withoutDrugs);
             Assert.False(refused.Status);
             Assert.Equal("Reçetede en az bir ilaç bulunmalıdır.", refused.Message);
-            Assert.Equal("1004", Stored(withoutDrugs).SgkCode);
-            Assert.Equal((int)EPrescriptionStatus.Signed, Stored(withoutDrugs).PrescriptionStatusId);
+            Assert.Equal("1004", Samples.Read(withoutDrugs).SgkCode);
+            Assert.Equal((int)EPrescriptionStatus.Signed, Samples.Read(withoutDrugs).PrescriptionStatusId);
         }
 
         [Fact]
         public void DeletePrescriptionFromSgk_clears_the_number_and_marks_it_signed_again()
         {
-            var id = NewPrescription();
+            var id = Samples.SavedPrescriptionId(1);
             Answer<PrescriptionDto>("/SignPrescription/" + id);
             Answer<PrescriptionDto>("/SendPrescriptionToSgk/" + id);
 
             var deleted = Answer<PrescriptionDto>("/DeletePrescriptionFromSgk/" + id);
             Assert.True(deleted.Status, deleted.Message);
-            var stored = Stored(id);
+            var stored = Samples.Read(id);
             Assert.Equal("", stored.PrescriptionNumber);
             Assert.Equal((int)EPrescriptionStatus.Signed, stored.PrescriptionStatusId);
             Assert.Equal("Reçete silindi.", stored.SgkMessage);

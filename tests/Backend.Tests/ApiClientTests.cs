@@ -42,9 +42,7 @@ namespace Backend.Tests
         [Fact]
         public void A_prescription_and_its_signature_are_read_listed_and_saved()
         {
-            var stored = Samples.SavablePrescription();
-            stored.CorporationId = 1;
-            var id = PrescriptionBL.SavePrescription(stored, true).Items.Single().Id;
+            var id = Samples.SavedPrescriptionId(1);
             PrescriptionBL.SavePrescriptionSignature(id, "imza-1");
             var token = Token();
             var client = new PrescriptionClientBL();

@@ -20,8 +20,6 @@ namespace Backend.Tests
             return result.Items.Single();
         }
 
-        private static PrescriptionDto Read(int id) => PrescriptionBL.GetPrescription(id, true, true, true).Items.Single();
-
         [Fact]
         public void A_new_prescription_takes_the_doctor_from_the_parameters_and_the_next_protocol_number()
         {
@@ -34,7 +32,7 @@ namespace Backend.Tests
             Assert.Equal(Samples.DoctorIdentityNumber, first.DoctorIdentityNumber);
             Assert.Equal(1100, first.DoctorMedicalBranchCode);
             Assert.Equal("Yılmaz", first.DoctorLastName);
-            Assert.Equal((int)PrescriptionTypeEnum.Ilac, Read(first.Id).PrescriptionTypeId);
+            Assert.Equal((int)PrescriptionTypeEnum.Ilac, Samples.Read(first.Id).PrescriptionTypeId);
             Assert.Equal("2", PrescriptionBL.GetNewPrescription(user).Items.Single().ProtocolNumber);
         }
 
@@ -51,7 +49,7 @@ namespace Backend.Tests
             prescription.IdentityNumber = 0;
             var saved = Saved(prescription);
 
-            var read = Read(saved.Id);
+            var read = Samples.Read(saved.Id);
             Assert.Equal(Samples.PatientIdentityNumber, read.IdentityNumber);
             Assert.Equal("Ali", read.Person.Name);
             Assert.Equal("İmza Bekliyor", read.PrescriptionStatus.Name);
@@ -69,7 +67,7 @@ namespace Backend.Tests
             saved.PrescriptionDiagnosis.RemoveAt(1);
             saved.PrescriptionDescriptions.Clear();
             Saved(saved);
-            read = Read(saved.Id);
+            read = Samples.Read(saved.Id);
             Assert.Equal("Tok karnına", read.PrescriptionDrugs.Single().PrescriptionDrugDescriptions.Single().Description);
             Assert.Equal("J06", read.PrescriptionDiagnosis.Single().Diagnosis.Code);
             Assert.Empty(read.PrescriptionDescriptions);
@@ -150,12 +148,12 @@ namespace Backend.Tests
             var descriptionType = Samples.Saved(new DescriptionType { Name = "Tanı" });
             var description = PrescriptionBL.SavePrescriptionDescription(new PrescriptionDescriptionDto { PrescriptionId = prescription.Id, DescriptionTypeId = descriptionType.Id, Description = "Not" }, true).Items.Single();
             Assert.Equal("Tanı", description.DescriptionType.Name);
-            Assert.Equal(2, Read(prescription.Id).PrescriptionDrugs.Count);
+            Assert.Equal(2, Samples.Read(prescription.Id).PrescriptionDrugs.Count);
 
             PrescriptionBL.DeletePrescriptionDrug(line.Id);
             PrescriptionBL.DeletePrescriptionDiagnosis(diagnosis.Id);
             PrescriptionBL.DeletePrescriptionDescription(description.Id);
-            var read = Read(prescription.Id);
+            var read = Samples.Read(prescription.Id);
             Assert.Single(read.PrescriptionDrugs);
             Assert.Single(read.PrescriptionDiagnosis);
             Assert.Single(read.PrescriptionDescriptions);
@@ -174,7 +172,7 @@ namespace Backend.Tests
             signature.Signature = "imza-3";
             signature.SignedXml = "<ereceteBilgisi />";
             PrescriptionBL.SavePrescriptionSignature(signature);
-            Assert.Equal("<ereceteBilgisi />", Read(prescription.Id).PrescriptionSignature.SignedXml);
+            Assert.Equal("<ereceteBilgisi />", Samples.Read(prescription.Id).PrescriptionSignature.SignedXml);
 
             var other = Saved(Samples.SavablePrescription());
             PrescriptionBL.SavePrescriptionSignature(new PrescriptionSignatureDto { PrescriptionId = other.Id, Signature = "imza-4" });

@@ -17,11 +17,7 @@ namespace Backend.Tests
             return signed.Items.Single();
         }
 
-        private static PrescriptionDto Stored()
-        {
-            var saved = PrescriptionBL.SavePrescription(Samples.SavablePrescription(), true).Items.Single();
-            return PrescriptionBL.GetPrescription(saved.Id, true, true, true).Items.Single();
-        }
+        private static PrescriptionDto Stored() => Samples.Read(Samples.SavedPrescriptionId());
 
         [Fact]
         public void The_ereceteBilgisi_xml_is_signed_with_the_pin_of_the_sgk_user()

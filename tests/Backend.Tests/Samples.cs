@@ -66,6 +66,19 @@ namespace Backend.Tests
             return prescription;
         }
 
+        /// <summary>Saves a SavablePrescription, of the given corporation if one is named (1 is the
+        /// agent's), changed as asked; returns its id.</summary>
+        public static int SavedPrescriptionId(int? corporationId = null, Action<PrescriptionDto> change = null)
+        {
+            var prescription = SavablePrescription();
+            prescription.CorporationId = corporationId ?? prescription.CorporationId;
+            change?.Invoke(prescription);
+            return PrescriptionBL.SavePrescription(prescription, true).Items.Single().Id;
+        }
+
+        /// <summary>A stored prescription read whole, as the web API gives it.</summary>
+        public static PrescriptionDto Read(int id) => PrescriptionBL.GetPrescription(id, true, true, true).Items.Single();
+
         public static PrescriptionDto Prescription() => new PrescriptionDto
         {
             FacilityCode = FacilityCode,
