@@ -187,7 +187,7 @@ namespace SolveTec
             prescriptionDto.DoctorName = user.Name;
             prescriptionDto.DoctorLastName = user.LastName;
 
-            Protocol protocol = provider.Select<Protocol>(x => x.Year == DateTime.Today.Year).FirstOrDefault();
+            Protocol protocol = provider.Select<Protocol>(x => x.CorporationId == user.CorporationId && x.Year == DateTime.Today.Year).FirstOrDefault();
             if (protocol != null)
             {
                 protocol.ProtocolNumber++;
@@ -434,6 +434,7 @@ namespace SolveTec
                     }
                     else
                     {
+                        prescriptionSignature.Id = originalPrescriptionSignature.Id;
                         provider.Update(prescriptionSignature);
                     }
 

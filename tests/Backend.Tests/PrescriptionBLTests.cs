@@ -34,6 +34,8 @@ namespace Backend.Tests
             Assert.Equal("Yılmaz", first.DoctorLastName);
             Assert.Equal((int)PrescriptionTypeEnum.Ilac, Samples.Read(first.Id).PrescriptionTypeId);
             Assert.Equal("2", PrescriptionBL.GetNewPrescription(user).Items.Single().ProtocolNumber);
+            user.CorporationId = Samples.Corporation();
+            Assert.Equal("1", PrescriptionBL.GetNewPrescription(user).Items.Single().ProtocolNumber);
         }
 
         [Fact]
@@ -177,6 +179,8 @@ namespace Backend.Tests
             var other = Saved(Samples.SavablePrescription());
             PrescriptionBL.SavePrescriptionSignature(new PrescriptionSignatureDto { PrescriptionId = other.Id, Signature = "imza-4" });
             Assert.Equal("imza-4", PrescriptionBL.GetPrescriptionSignature(other.Id).Items.Single().Signature);
+            PrescriptionBL.SavePrescriptionSignature(new PrescriptionSignatureDto { PrescriptionId = other.Id, Signature = "imza-5" });
+            Assert.Equal("imza-5", PrescriptionBL.GetPrescriptionSignature(other.Id).Items.Single().Signature);
         }
 
         [Fact]
