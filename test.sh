@@ -26,4 +26,4 @@ done
 
 dotnet build Backend.sln -v q -nologo || exit 1
 bash stubs/standins.sh start || exit 1
-dotnet test tests/Backend.Tests/Backend.Tests.csproj --no-build -nologo
+xvfb-run -a dotnet test tests/Backend.Tests/Backend.Tests.csproj --no-build -nologo

@@ -3,9 +3,12 @@ using System.Linq;
 using System.Net.Http;
 using System.Text;
 using ElleZa.Dto;
+using AlreTro.Entity;
 using ElleZa.Enum;
 using Newtonsoft.Json;
+using SolveTec;
 using Syvotix.Common.Contract.Contract;
+using Syvotix.DataAccess.Provider;
 using Syvotix.MedicalExamination.Agent;
 using Xunit;
 
@@ -43,6 +46,25 @@ namespace Backend.Tests
             Assert.Equal("*", headers.GetValues("Access-Control-Allow-Origin").Single());
             Assert.Equal("POST,GET", headers.GetValues("Access-Control-Allow-Methods").Single());
             Assert.Equal("Accept, Origin, Content-type", headers.GetValues("Access-Control-Allow-Headers").Single());
+        }
+
+        [Fact]
+        public void The_web_server_listens_again_when_started_after_a_stop()
+        {
+            var webServer = new WebServer();
+            webServer.Stop();
+            webServer.Start();
+            Assert.Equal("Hello World!", Client.GetStringAsync("/").Result);
+        }
+
+        [Fact]
+        public void The_about_box_serves_the_routes_on_its_own_port_while_it_is_open()
+        {
+            using (var about = new Form1())
+            {
+                about.Show();
+                Assert.Equal("Hello World!", new HttpClient().GetStringAsync("http://localhost:7880/").Result);
+            }
         }
 
         [Fact]
@@ -109,6 +131,24 @@ namespace Backend.Tests
             var again = Answer<PrescriptionDto>("/DeletePrescriptionFromSgk/" + id);
             Assert.False(again.Status);
             Assert.Equal("Silinecek reçete bulunamadı.", again.Message);
+        }
+
+        [Fact]
+        public void Send_and_delete_report_it_when_sgk_refuses_the_login()
+        {
+            var id = Samples.SavedPrescriptionId();
+            Answer<PrescriptionDto>("/SignPrescription/" + id);
+            var db = DataBase.DataAccessProvider();
+            var password = db.Select<Parameter>(x => x.CorporationId == Samples.Read(id).CorporationId && x.ParameterTypeId == (int)ParameterTypeEnum.Password).Single();
+            password.Value = "yanlış";
+            db.Update(password);
+
+            foreach (var route in new[] { "/SendPrescriptionToSgk/", "/DeletePrescriptionFromSgk/" })
+            {
+                var refused = Answer<PrescriptionDto>(route + id);
+                Assert.False(refused.Status);
+                Assert.Equal("Kullanıcı adı veya şifre hatalı.", refused.Message);
+            }
         }
     }
 }

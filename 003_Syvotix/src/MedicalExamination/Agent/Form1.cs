@@ -25,6 +25,7 @@ namespace Syvotix.MedicalExamination.Agent
             };
 
             _nancy = new NancyHost(uri, new Nancy.DefaultNancyBootstrapper(), hostConfiguration);
+            _nancy.Start();
         }
 
         protected override void Dispose(bool disposing)
@@ -33,6 +34,8 @@ namespace Syvotix.MedicalExamination.Agent
             {
                 components.Dispose();
             }
+            if (disposing)
+                _nancy?.Stop();
             base.Dispose(disposing);
         }
 

@@ -36,14 +36,16 @@ namespace Syvotix.MedicalExamination.Agent
 
         public Notification()
         {
-            var search = new ManagementObjectSearcher("SELECT UserName FROM Win32_ComputerSystem");
-            CurrentUser = (string)search.Get().Cast<ManagementBaseObject>().First()["UserName"];
+            using (var search = new ManagementObjectSearcher("SELECT UserName FROM Win32_ComputerSystem"))
+            using (var users = search.Get())
+                CurrentUser = (string)users.Cast<ManagementBaseObject>().First()["UserName"];
         }
 
         public static string GetCurrentUser()
         {
-            var search = new ManagementObjectSearcher("SELECT UserName FROM Win32_ComputerSystem");
-            return (string)search.Get().Cast<ManagementBaseObject>().First()["UserName"];
+            using (var search = new ManagementObjectSearcher("SELECT UserName FROM Win32_ComputerSystem"))
+            using (var users = search.Get())
+                return (string)users.Cast<ManagementBaseObject>().First()["UserName"];
         }
 
         public static void SendMessage(NemesisMessage message)

@@ -6,6 +6,7 @@ using SolveTec;
 using Microsoft.CSharp.RuntimeBinder;
 using Nancy.Extensions;
 using Newtonsoft.Json;
+using System.Configuration;
 using System.Linq;
 
 /// This namespace contains the modules
@@ -35,7 +36,7 @@ namespace Syvotix.MedicalExamination.Agent
         /// <returns></returns>
         private Result<ElleZa.Dto.PrescriptionDto> SignPrescription(int Id)
         {
-            var loginRequest = new AccountClientBL().Login("agent.user@mail.example", "<PASSWORD>");
+            var loginRequest = new AccountClientBL().Login(ConfigurationManager.AppSettings["AgentUserName"], ConfigurationManager.AppSettings["AgentPassword"]);
             PrescriptionClientBL clientLogic = new PrescriptionClientBL();
 
             var PrescriptionDto = clientLogic.GetPrescription(loginRequest.Items[0].Token, Id).Items.First();
@@ -61,7 +62,7 @@ namespace Syvotix.MedicalExamination.Agent
         {
             var result = new Result<ElleZa.Dto.PrescriptionDto>();
 
-            var loginRequest = new AccountClientBL().Login("agent.user@mail.example", "<PASSWORD>");
+            var loginRequest = new AccountClientBL().Login(ConfigurationManager.AppSettings["AgentUserName"], ConfigurationManager.AppSettings["AgentPassword"]);
             PrescriptionClientBL clientLogic = new PrescriptionClientBL();
 
             var PrescriptionDto = clientLogic.GetPrescription(loginRequest.Items[0].Token, Id).Items.First();
@@ -87,6 +88,11 @@ namespace Syvotix.MedicalExamination.Agent
 
                 clientLogic.SavePrescription(loginRequest.Items[0].Token, PrescriptionDto);
             }
+            else
+            {
+                result.Status = false;
+                result.Message = SgkResult.Message;
+            }
 
             result.Items.Add(PrescriptionDto);
 
@@ -102,7 +108,7 @@ namespace Syvotix.MedicalExamination.Agent
         {
             var result = new Result<ElleZa.Dto.PrescriptionDto>();
 
-            var loginRequest = new AccountClientBL().Login("agent.user@mail.example", "<PASSWORD>");
+            var loginRequest = new AccountClientBL().Login(ConfigurationManager.AppSettings["AgentUserName"], ConfigurationManager.AppSettings["AgentPassword"]);
             PrescriptionClientBL clientLogic = new PrescriptionClientBL();
 
             var PrescriptionDto = clientLogic.GetPrescription(loginRequest.Items[0].Token, Id).Items.First();
@@ -127,6 +133,11 @@ namespace Syvotix.MedicalExamination.Agent
                 }
 
                 clientLogic.SavePrescription(loginRequest.Items[0].Token, PrescriptionDto);
+            }
+            else
+            {
+                result.Status = false;
+                result.Message = SgkResult.Message;
             }
 
             result.Items.Add(PrescriptionDto);

@@ -55,7 +55,8 @@ namespace Syvotix.MedicalExamination.Agent
                 prompt.Controls.Add(textLabel);
                 prompt.AcceptButton = confirmation;
 
-                return prompt.ShowDialog() == DialogResult.OK ? textBox.Text : "";
+                using (prompt)
+                    return prompt.ShowDialog() == DialogResult.OK ? textBox.Text : "";
             }
         }
 
@@ -64,6 +65,8 @@ namespace Syvotix.MedicalExamination.Agent
             try
             {
                 string pin = Prompt.ShowDialog("Token pin kodunu giriniz:", "Döküman İmzala");
+                if (String.IsNullOrEmpty(pin))
+                    return;
                 OpenFileDialog fDialog = new OpenFileDialog();
                 fDialog.Multiselect = true;
                 fDialog.Title = "İmzalanacak dökümanları seçiniz";
@@ -86,6 +89,7 @@ namespace Syvotix.MedicalExamination.Agent
                         }
                     }
                 }
+                fDialog.Dispose();
             }
             catch (Exception ex)
             {
@@ -165,28 +169,28 @@ namespace Syvotix.MedicalExamination.Agent
         {
         }
 
-        private static void SetFullControlPermissionsToEveryone(string path)
+        private static void SetReadAndExecutePermissionsToEveryone(string path)
         {
             SecurityIdentifier everyoneIdentifier = new SecurityIdentifier(WellKnownSidType.BuiltinUsersSid, null);
-            FileSystemAccessRule everyoneFullControlInheritOnlyRule =
-                new FileSystemAccessRule(everyoneIdentifier, FileSystemRights.FullControl,
+            FileSystemAccessRule everyoneReadAndExecuteInheritOnlyRule =
+                new FileSystemAccessRule(everyoneIdentifier, FileSystemRights.ReadAndExecute,
                     InheritanceFlags.None, PropagationFlags.NoPropagateInherit, AccessControlType.Allow);
 
             DirectoryInfo di = new DirectoryInfo(path);
             DirectorySecurity directorySecurity = di.GetAccessControl(AccessControlSections.Access);
             bool isModified = false;
-            directorySecurity.ModifyAccessRule(AccessControlModification.Set, everyoneFullControlInheritOnlyRule, out isModified);
+            directorySecurity.ModifyAccessRule(AccessControlModification.Set, everyoneReadAndExecuteInheritOnlyRule, out isModified);
             if (!isModified)
             {
-                throw new InvalidOperationException("Failed to give full-control permission to all users for path " + path);
+                throw new InvalidOperationException("Failed to give read-and-execute permission to all users for path " + path);
             }
 
-            FileSystemAccessRule everyoneFullControlrule = new FileSystemAccessRule(everyoneIdentifier, FileSystemRights.FullControl,
+            FileSystemAccessRule everyoneReadAndExecuteRule = new FileSystemAccessRule(everyoneIdentifier, FileSystemRights.ReadAndExecute,
                     InheritanceFlags.ContainerInherit | InheritanceFlags.ObjectInherit, PropagationFlags.InheritOnly, AccessControlType.Allow);
-            directorySecurity.ModifyAccessRule(AccessControlModification.Add, everyoneFullControlrule, out isModified);
+            directorySecurity.ModifyAccessRule(AccessControlModification.Add, everyoneReadAndExecuteRule, out isModified);
             if (!isModified)
             {
-                throw new InvalidOperationException("Failed to give full-control permission inheritance to all users for " + path);
+                throw new InvalidOperationException("Failed to give read-and-execute permission inheritance to all users for " + path);
             }
 
             di.SetAccessControl(directorySecurity);
@@ -196,7 +200,7 @@ namespace Syvotix.MedicalExamination.Agent
         {
             try
             {
-                SetFullControlPermissionsToEveryone(Application.StartupPath);
+                SetReadAndExecutePermissionsToEveryone(Application.StartupPath);
             }
             catch (Exception ex)
             {
@@ -205,11 +209,11 @@ namespace Syvotix.MedicalExamination.Agent
             var appStartupRegistry = Environment.GetFolderPath(Environment.SpecialFolder.Programs) + @"\SyvotixSoftware\Syvotix Erecete\Syvotix Erecete Agent.appref-ms";
             try
             {
-                var startupRegistryKey = Registry.LocalMachine.OpenSubKey("SOFTWARE\\Wow6432Node\\Microsoft\\Windows\\CurrentVersion\\Run", true);
-                if (startupRegistryKey != null)
-                {
-                    startupRegistryKey.SetValue("SyvotixEreceteAgent", appStartupRegistry);
-                }
+                using (var startupRegistryKey = Registry.LocalMachine.OpenSubKey("SOFTWARE\\Wow6432Node\\Microsoft\\Windows\\CurrentVersion\\Run", true))
+                    if (startupRegistryKey != null)
+                    {
+                        startupRegistryKey.SetValue("SyvotixEreceteAgent", appStartupRegistry);
+                    }
             }
             catch (Exception ex)
             {
@@ -218,11 +222,11 @@ namespace Syvotix.MedicalExamination.Agent
             try
             {
                 //HKCU\Software\Microsoft\Windows\CurrentVersion\Explorer\Advanced\EnableBalloonTips
-                var balloonTipsRegKey = Registry.CurrentUser.OpenSubKey("SOFTWARE\\Microsoft\\Windows\\CurrentVersion\\Explorer\\Advanced", true);
-                if (balloonTipsRegKey != null && balloonTipsRegKey.GetValue("EnableBalloonTips") != null)
-                {
-                    balloonTipsRegKey.SetValue("EnableBalloonTips", 1);
-                }
+                using (var balloonTipsRegKey = Registry.CurrentUser.OpenSubKey("SOFTWARE\\Microsoft\\Windows\\CurrentVersion\\Explorer\\Advanced", true))
+                    if (balloonTipsRegKey != null && balloonTipsRegKey.GetValue("EnableBalloonTips") != null)
+                    {
+                        balloonTipsRegKey.SetValue("EnableBalloonTips", 1);
+                    }
             }
             catch (Exception ex)
             {
@@ -231,11 +235,11 @@ namespace Syvotix.MedicalExamination.Agent
             try
             {
                 //HKCU\Software\Policies\Microsoft\Windows\Explorer\DisableNotificationCenter
-                var notificationCenterBlockRegKey = Registry.CurrentUser.OpenSubKey("SOFTWARE\\Policies\\Microsoft\\Windows\\Explorer", true);
-                if (notificationCenterBlockRegKey != null && notificationCenterBlockRegKey.GetValue("DisableNotificationCenter") != null)
-                {
-                    notificationCenterBlockRegKey.SetValue("DisableNotificationCenter", 0);
-                }
+                using (var notificationCenterBlockRegKey = Registry.CurrentUser.OpenSubKey("SOFTWARE\\Policies\\Microsoft\\Windows\\Explorer", true))
+                    if (notificationCenterBlockRegKey != null && notificationCenterBlockRegKey.GetValue("DisableNotificationCenter") != null)
+                    {
+                        notificationCenterBlockRegKey.SetValue("DisableNotificationCenter", 0);
+                    }
             }
             catch (Exception ex)
             {
@@ -301,9 +305,7 @@ namespace Syvotix.MedicalExamination.Agent
                 if (Environment.OSVersion.Platform == PlatformID.Win32NT)
                     PipeServer.WaitForPipeDrain();
 
-                Byte[] bRequest = new Byte[4096];
-                int dataRead = PipeServer.Read(bRequest, 0, 4096);
-                string subMessage = Encoding.UTF8.GetString(bRequest);
+                string subMessage = new StreamReader(PipeServer, Encoding.UTF8).ReadToEnd();
                 message = JsonConvert.DeserializeObject<NemesisMessage>(subMessage);
 
                 if (!message.IsOperation)

@@ -35,6 +35,7 @@ namespace Syvotix.MedicalExamination.Agent
         {
             if (NancyHost != null)
                 NancyHost.Stop();
+            NancyHost = null;
         }
 
         /// <summary>
