@@ -107,6 +107,8 @@ namespace SolveTec
                 try
                 {
                     Role role = dataAccessProvider.Select<Role>(x => x.Name == roleName).FirstOrDefault();
+                    if (role == null)
+                        return result;
                     List<UserRole> userRoleList = dataAccessProvider.Select<UserRole>(x => x.RoleId == role.Id).ToList<UserRole>();
                     List<int> userIds = userRoleList.Select(x => x.UserId).ToList<int>();
                     List<UserDto> userDtoList = DtoMapper.Map(dataAccessProvider.Select<User>(x => userIds.Contains(x.Id)).ToList<User>());
@@ -257,8 +259,8 @@ namespace SolveTec
 
                         if (string.IsNullOrEmpty(userDto.Password))
                         {
-                            //Eğer password boş geliyorsa yeni kullanıcı "123456" şifresiyle başlar
-                            userDto.Password = "123456";
+                            //Eğer password boş geliyorsa yeni kullanıcı rastgele bir şifreyle başlar, şifre sonuçta döner
+                            userDto.Password = Guid.NewGuid().ToString("N").Substring(0, 12);
                         }
                     }
                     else
@@ -361,6 +363,14 @@ namespace SolveTec
                         dataAccessProvider.AbortTransaction();
                         result.Status = false;
                         result.Message = "Mevcut şifreniz yanlış!";
+                        return result;
+                    }
+
+                    if (newPassword != newPasswordConfirm)
+                    {
+                        dataAccessProvider.AbortTransaction();
+                        result.Status = false;
+                        result.Message = "Yeni şifre ile şifre tekrarı aynı değil!";
                         return result;
                     }
 
@@ -612,7 +622,9 @@ namespace SolveTec
         #region ParameterType
         public static List<ParameterTypeDto> GetParameterTypeList()
         {
-            List<ParameterType> dtoList = DataBase.DataAccessProvider().Select<ParameterType>().ToList<ParameterType>();
+            List<ParameterType> dtoList;
+            using (DataAccessProvider dataAccessProvider = DataBase.DataAccessProvider())
+                dtoList = dataAccessProvider.Select<ParameterType>().ToList<ParameterType>();
             var mapper = new MapperConfiguration(cfg =>
                 cfg.CreateMap<ParameterType, ParameterTypeDto>()).CreateMapper();
 
@@ -626,7 +638,9 @@ namespace SolveTec
             Result<ParameterDto> result = new Result<ParameterDto>();
             try
             {
-                List<Parameter> dtoList = DataBase.DataAccessProvider().Select<Parameter>(x => x.CorporationId == corporationId).ToList<Parameter>();
+                List<Parameter> dtoList;
+                using (DataAccessProvider dataAccessProvider = DataBase.DataAccessProvider())
+                    dtoList = dataAccessProvider.Select<Parameter>(x => x.CorporationId == corporationId).ToList<Parameter>();
                 var mapper = new MapperConfiguration(cfg =>
                     cfg.CreateMap<Parameter, ParameterDto>()).CreateMapper();
                 var mapped = mapper.Map<List<Parameter>, List<ParameterDto>>(dtoList);
@@ -651,25 +665,35 @@ namespace SolveTec
 
         public static bool SaveParameterList(List<ParameterDto> parameterDtoList)
         {
-            DataAccessProvider dataAccessProvider1 = DataBase.DataAccessProvider();
-            var mapper = new MapperConfiguration(cfg =>
-                cfg.CreateMap<ParameterDto, Parameter>()).CreateMapper();
-
-            var entityList = mapper.Map<List<ParameterDto>, List<Parameter>>(parameterDtoList);
-
-            dataAccessProvider1.BeginTransaction();
-            foreach (var item in entityList)
+            using (DataAccessProvider dataAccessProvider1 = DataBase.DataAccessProvider())
             {
-                if (item.Id == 0)
+                var mapper = new MapperConfiguration(cfg =>
+                    cfg.CreateMap<ParameterDto, Parameter>()).CreateMapper();
+
+                var entityList = mapper.Map<List<ParameterDto>, List<Parameter>>(parameterDtoList);
+
+                dataAccessProvider1.BeginTransaction();
+                try
                 {
-                    dataAccessProvider1.Save(item);
+                    foreach (var item in entityList)
+                    {
+                        if (item.Id == 0)
+                        {
+                            dataAccessProvider1.Save(item);
+                        }
+                        else
+                        {
+                            dataAccessProvider1.Update(item);
+                        }
+                    }
+                    dataAccessProvider1.CompleteTransaction();
                 }
-                else
+                catch
                 {
-                    dataAccessProvider1.Update(item);
+                    dataAccessProvider1.AbortTransaction();
+                    throw;
                 }
             }
-            dataAccessProvider1.CompleteTransaction();
 
             return true;
         }

@@ -68,8 +68,8 @@ namespace SolveTec
                         db.Update(corporation);
                     }
                     corporationDto.Id = corporation.Id;
-                    result.Items.Add(corporationDto);
                     db.CompleteTransaction();
+                    result.Items.Add(corporationDto);
                 }
                 catch (Exception ex)
                 {

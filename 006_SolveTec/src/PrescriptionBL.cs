@@ -361,6 +361,7 @@ namespace SolveTec
                     {
                         result.Status = false;
                         result.Message = "Kayıt bulunamadı";
+                        return result;
                     }
 
                     PrescriptionSignatureDto prescriptionSignatureDto = PrescriptionMapper.MapPrescriptionSignatureToPrescriptionSignatureDto(prescriptionSignature);
@@ -456,9 +457,10 @@ namespace SolveTec
         public static Result<PrescriptionDto> GetPrescriptionListByCorporationId(int corporationId)
         {
             Result<PrescriptionDto> result = new Result<PrescriptionDto>();
+            DataAccessProvider provider = null;
             try
             {
-                DataAccessProvider provider = DataBase.DataAccessProvider();
+                provider = DataBase.DataAccessProvider();
 
                 List<PrescriptionDto> prescriptions = PrescriptionMapper.MapPrescriptionListToPrescriptionDtoList(provider.Select<Prescription>(x => x.CorporationId == corporationId).ToList());
                 int[] prescriptionIds = prescriptions.Select(x => x.Id).ToArray();
@@ -496,7 +498,7 @@ namespace SolveTec
                     item.Diagnosis = diagnosis.FirstOrDefault(x => x.Id == item.DiagnosisId);
                 }
 
-                prescriptionDescriptions = PrescriptionMapper.MapPrescriptionDescriptionListToPrescriptionDescriptionDtoList(provider.Select<PrescriptionDescription>(x => prescriptionIds.Contains(x.PrescriptionId)).ToList());
+                prescriptionDescriptions = PrescriptionMapper.MapPrescriptionDescriptionListToPrescriptionDescriptionDtoList(provider.Select<PrescriptionDescription>(x => prescriptionIds.Contains(x.PrescriptionId) && x.PrescriptionDrugId == 0).ToList());
 
                 int[] personIds = prescriptions.Select(x => x.PersonId).ToArray();
                 List<ElleZa.Dto.PersonDto> persons = PrescriptionMapper.MapPersonListToPersonDtoList(provider.Select<Person>(x => personIds.Contains(x.Id)).ToList());
@@ -525,6 +527,10 @@ namespace SolveTec
             {
                 result.Status = false;
                 result.Message = e.Message;
+            }
+            finally
+            {
+                provider?.Dispose();
             }
             return result;
         }
@@ -577,7 +583,10 @@ namespace SolveTec
 
                     Result<PrescriptionDto> validate = ValidatePrescription(prescriptionDto);
                     if (!validate.Status)
+                    {
+                        provider.AbortTransaction();
                         return validate;
+                    }
 
                     Person person = provider.Select<Person>(x => x.Id == prescriptionDto.PersonId).FirstOrDefault();
                     if (person != null)
@@ -917,7 +926,7 @@ namespace SolveTec
                     XmlWriterSettings settings = new XmlWriterSettings()
                     {
                         CloseOutput = false,
-                        Encoding = Encoding.UTF8,
+                        Encoding = new UTF8Encoding(false),
                         OmitXmlDeclaration = false,
                         Indent = true
                     };

@@ -342,20 +342,24 @@ namespace SolveTec
             var question32 = details.FirstOrDefault(x => x.ExaminationParameterId == 33);
             if (question32 != null && question32.ExaminationParameterValueId == 1)
             {
+                report.SetParameterValue("ParSiharaIciyorEvet", responseMarker);
                 report.SetParameterValue("ParSiharaIciyorHayir", emptyMarker);
             }
             else
             {
+                report.SetParameterValue("ParSiharaIciyorEvet", emptyMarker);
                 report.SetParameterValue("ParSiharaIciyorHayir", responseMarker);
             }
 
             var question33 = details.FirstOrDefault(x => x.ExaminationParameterId == 34);
             if (question33 != null && question33.ExaminationParameterValueId == 1)
             {
+                report.SetParameterValue("ParAlkolAliyorEvet", responseMarker);
                 report.SetParameterValue("ParAlkolAliyorHayir", emptyMarker);
             }
             else
             {
+                report.SetParameterValue("ParAlkolAliyorEvet", emptyMarker);
                 report.SetParameterValue("ParAlkolAliyorHayir", responseMarker);
             }
 

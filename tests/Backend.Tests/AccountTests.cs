@@ -45,11 +45,14 @@ namespace Backend.Tests
         }
 
         [Fact]
-        public void SaveUser_gives_a_new_user_the_default_password_refuses_a_used_email_and_matches_the_roles()
+        public void SaveUser_gives_a_new_user_a_password_of_its_own_refuses_a_used_email_and_matches_the_roles()
         {
             var corporationId = Samples.Corporation();
             var user = NewUser(corporationId, "Administrator", "Doctor");
-            Assert.True(AccountBL.GetUserByEmailAndPassword(user.Email, "123456").Status);
+            var password = user.Password;
+            Assert.True(AccountBL.GetUserByEmailAndPassword(user.Email, password).Status);
+            Assert.False(AccountBL.GetUserByEmailAndPassword(user.Email, "123456").Status);
+            Assert.NotEqual(password, NewUser(corporationId).Password);
 
             var twin = AccountBL.SaveUser(new UserDto { Name = "B", LastName = "C", Email = user.Email, CorporationId = corporationId });
             Assert.False(twin.Status);
@@ -63,7 +66,7 @@ namespace Backend.Tests
             var saved = AccountBL.GetUserById(user.Id).Items.Single();
             Assert.Equal("Fatma", saved.Name);
             Assert.Equal(user.UserRoleId.OrderBy(x => x), saved.UserRoleId.OrderBy(x => x));
-            Assert.True(AccountBL.GetUserByEmailAndPassword(user.Email, "123456").Status);
+            Assert.True(AccountBL.GetUserByEmailAndPassword(user.Email, password).Status);
         }
 
         [Fact]
@@ -72,7 +75,7 @@ namespace Backend.Tests
             var corporationId = Samples.Corporation();
             var user = NewUser(corporationId);
 
-            var found = AccountBL.GetUserByEmailAndPassword(user.Email, "123456");
+            var found = AccountBL.GetUserByEmailAndPassword(user.Email, user.Password);
             Assert.Equal(user.Id, found.Items.Single().Id);
             Assert.Equal(corporationId, found.Items.Single().Corporation.Id);
             var wrong = AccountBL.GetUserByEmailAndPassword(user.Email, "654321");
@@ -92,7 +95,7 @@ namespace Backend.Tests
             var refused = AccountBL.ChangeUserPassword(user.Id, "000000", "yeni", "yeni");
             Assert.False(refused.Status);
             Assert.Equal("Mevcut şifreniz yanlış!", refused.Message);
-            var changed = AccountBL.ChangeUserPassword(user.Id, "123456", "yeni", "yeni");
+            var changed = AccountBL.ChangeUserPassword(user.Id, user.Password, "yeni", "yeni");
             Assert.Equal("Şifreniz değiştirildi!", changed.Message);
             Assert.True(AccountBL.GetUserByEmailAndPassword(user.Email, "yeni").Status);
 

@@ -97,6 +97,7 @@ namespace Backend.Tests
             Assert.Equal(3, all.Count);
             Assert.All(all, x => Assert.Equal("J06", x.PrescriptionDiagnosis.Single().Diagnosis.Code));
             Assert.All(all, x => Assert.Equal("Tok karnına", x.PrescriptionDrugs.Single().PrescriptionDrugDescriptions.Single().Description));
+            Assert.All(all, x => Assert.Equal("Kontrol 1 hafta sonra", x.PrescriptionDescriptions.Single().Description));
             Assert.Equal("İmza Bekliyor", all[0].PrescriptionStatus.Name);
             Assert.Equal("Ali", all[0].Person.Name);
 

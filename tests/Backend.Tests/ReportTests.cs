@@ -24,6 +24,8 @@ namespace Backend.Tests
             Detail(examinationId, 10, 1);
             Detail(examinationId, 11, 2);
             Detail(examinationId, 27, 1);
+            Detail(examinationId, 33, 1);
+            Detail(examinationId, 34, 1);
             Detail(examinationId, 5, text: "Yok");
             Detail(examinationId, 45, text: "120/80");
             Detail(examinationId, 50, text: "Çalışabilir");
@@ -45,6 +47,10 @@ namespace Backend.Tests
             Assert.Equal("X", report.GetParameterValue("ParGormeHayir"));
             Assert.Equal("X", report.GetParameterValue("ParHastanedeYattiEvetTani"));
             Assert.Equal("", report.GetParameterValue("ParAmeliyatGecirdiEvetTani"));
+            Assert.Equal("X", report.GetParameterValue("ParSiharaIciyorEvet"));
+            Assert.Equal("", report.GetParameterValue("ParSiharaIciyorHayir"));
+            Assert.Equal("X", report.GetParameterValue("ParAlkolAliyorEvet"));
+            Assert.Equal("", report.GetParameterValue("ParAlkolAliyorHayir"));
             Assert.Equal("120/80 mm-Hg", report.GetParameterValue("ParTA"));
             Assert.Equal("1 - Çalışabilir", report.GetParameterValue("ParKanaat1"));
             Assert.Null(report.GetParameterValue("ParKanaat2"));
