@@ -1,6 +1,8 @@
 using System;
 using System.Linq;
+using System.Net;
 using System.Net.Http;
+using System.Net.Sockets;
 using System.Text;
 using ElleZa.Dto;
 using AlreTro.Entity;
@@ -22,6 +24,24 @@ namespace Backend.Tests
         public WebServerFixture() => webServer.Start();
 
         public void Dispose() => webServer.Stop();
+    }
+
+    [Collection("db")]
+    public class AgentStartTests
+    {
+        [Fact]
+        public void A_connection_closed_by_the_agents_port_is_not_taken_for_a_running_agent()
+        {
+            var listener = new TcpListener(IPAddress.Loopback, new Uri(WebServer.BaseAddress).Port);
+            listener.Start();
+            using (var client = new TcpClient("127.0.0.1", new Uri(WebServer.BaseAddress).Port))
+            {
+                listener.AcceptTcpClient().Close();
+                client.GetStream().Read(new byte[1], 0, 1);
+            }
+            listener.Stop();
+            Assert.False(WebServer.IsPortAlreadyHost());
+        }
     }
 
     /// <summary>The agent's web routes over HTTP, with the API and SGK stand-ins running.</summary>

@@ -49,7 +49,7 @@ namespace Syvotix.MedicalExamination.Agent
 
             var properties = IPGlobalProperties.GetIPGlobalProperties();
             TcpConnectionInformation[] tcpConnInfoArray = properties.GetActiveTcpConnections();
-            return tcpConnInfoArray.Any(x => x.LocalEndPoint.Port == port) || ReCheckActiveConnection(port, host);
+            return tcpConnInfoArray.Any(x => x.LocalEndPoint.Port == port && x.State == TcpState.Established) || ReCheckActiveConnection(port, host);
         }
 
         /// <summary>
