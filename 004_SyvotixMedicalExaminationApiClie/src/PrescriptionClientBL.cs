@@ -23,6 +23,12 @@ namespace Syvotix.MedicalExamination.Api.Client
 
                 var response = Client.GetAsync(Client.BaseAddress + $"Prescription?Id={Id}");
                 var resultString = response.Result.Content.ReadAsStringAsync().Result;
+                if (!response.Result.IsSuccessStatusCode)
+                {
+                    result.Status = false;
+                    result.Message = resultString;
+                    return result;
+                }
                 result = JsonConvert.DeserializeObject<Result<PrescriptionDto>>(resultString);
             }
             catch (Exception ex)
@@ -43,6 +49,12 @@ namespace Syvotix.MedicalExamination.Api.Client
 
                 var response = Client.GetAsync(Client.BaseAddress + $"Prescription");
                 var resultString = response.Result.Content.ReadAsStringAsync().Result;
+                if (!response.Result.IsSuccessStatusCode)
+                {
+                    result.Status = false;
+                    result.Message = resultString;
+                    return result;
+                }
                 result = JsonConvert.DeserializeObject<Result<PrescriptionDto>>(resultString);
             }
             catch (Exception ex)
@@ -66,6 +78,12 @@ namespace Syvotix.MedicalExamination.Api.Client
 
                 var response = Client.PostAsync($"Prescription", content);
                 var resultString = response.Result.Content.ReadAsStringAsync().Result;
+                if (!response.Result.IsSuccessStatusCode)
+                {
+                    result.Status = false;
+                    result.Message = resultString;
+                    return result;
+                }
                 result = JsonConvert.DeserializeObject<Result<PrescriptionDto>>(resultString);
             }
             catch (Exception ex)
@@ -86,6 +104,12 @@ namespace Syvotix.MedicalExamination.Api.Client
 
                 var response = Client.GetAsync(Client.BaseAddress + $"PrescriptionSignature?Id={Id}");
                 var resultString = response.Result.Content.ReadAsStringAsync().Result;
+                if (!response.Result.IsSuccessStatusCode)
+                {
+                    result.Status = false;
+                    result.Message = resultString;
+                    return result;
+                }
                 result = JsonConvert.DeserializeObject<Result<PrescriptionSignatureDto>>(resultString);
             }
             catch (Exception ex)
@@ -110,6 +134,12 @@ namespace Syvotix.MedicalExamination.Api.Client
 
                 var response = Client.PostAsync($"PrescriptionSignature", content);
                 var resultString = response.Result.Content.ReadAsStringAsync().Result;
+                if (!response.Result.IsSuccessStatusCode)
+                {
+                    result.Status = false;
+                    result.Message = resultString;
+                    return result;
+                }
                 result = JsonConvert.DeserializeObject<Result<PrescriptionSignatureDto>>(resultString);
             }
             catch (Exception ex)

@@ -19,6 +19,12 @@ namespace Syvotix.MedicalExamination.Api.Client
 
                 var response = Client.GetAsync(Client.BaseAddress + $"User");
                 var resultString = response.Result.Content.ReadAsStringAsync().Result;
+                if (!response.Result.IsSuccessStatusCode)
+                {
+                    result.Status = false;
+                    result.Message = resultString;
+                    return result;
+                }
                 result = JsonConvert.DeserializeObject<Result<UserDto>>(resultString);
             }
             catch (Exception ex)

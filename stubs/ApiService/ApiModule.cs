@@ -1,9 +1,9 @@
-// The routes of the web API stand-in (see Program.cs). Login hands out a random bearer token kept in
-// memory for the user; every other route needs it and answers the Result<T> JSON of the business logic.
+// The routes of the web API stand-in (see Program.cs). Login reads a password grant from a form body and
+// hands out a random bearer token kept in memory for the user; every other route needs it (else 401 with a
+// JSON message) and answers the Result<T> JSON of the business logic.
 using System;
 using System.Collections.Concurrent;
 using System.Linq;
-using System.Web;
 using ElleZa.Dto;
 using Nancy;
 using Nancy.Extensions;
@@ -22,14 +22,14 @@ namespace ApiService
         {
             Post["/Login"] = _ =>
             {
-                var form = HttpUtility.ParseQueryString(Request.Body.AsString());
-                var login = AccountBL.GetUserByEmailAndPassword(form["username"], form["password"]);
-                if (form["grant_type"] != "password" || !login.Status)
+                var form = Request.Form;
+                var login = AccountBL.GetUserByEmailAndPassword((string)form.username, (string)form.password);
+                if ((string)form.grant_type != "password" || !login.Status)
                     return Plain(HttpStatusCode.BadRequest, login.Status ? "unsupported_grant_type" : login.Message);
 
                 var token = Guid.NewGuid().ToString("N");
                 Tokens[token] = login.Items.Single();
-                return Json(new { access_token = token, token_type = "bearer", username = form["username"] });
+                return Json(new { access_token = token, token_type = "bearer", username = (string)form.username });
             };
 
             Get["/User"] = _ => Authorized(user => AccountBL.GetUserById(user.Id));
@@ -46,7 +46,7 @@ namespace ApiService
         {
             var header = Request.Headers.Authorization ?? "";
             if (!header.StartsWith("Bearer ") || !Tokens.TryGetValue(header.Substring("Bearer ".Length), out var user))
-                return Plain(HttpStatusCode.Unauthorized, "Authorization has been denied for this request.");
+                return Plain(HttpStatusCode.Unauthorized, JsonConvert.SerializeObject(new { Message = "Authorization has been denied for this request." }), "application/json");
             return Json(answer(user));
         }
 

@@ -24,6 +24,8 @@ namespace Backend.Tests
             Assert.False(refused.Status);
             Assert.Equal("Email ve/veya şifre hatalı!", refused.Message);
             Assert.False(new UserClientBL().GetUser("no-such-token").Status);
+            Assert.False(new ParameterClientBL().GetParameter("no-such-token").Status);
+            Assert.False(new PrescriptionClientBL().GetPrescription("no-such-token").Status);
         }
 
         [Fact]
