@@ -91,6 +91,8 @@ namespace Syvotix.DataAccess.Provider
             {
                 if (whereExpression == null)
                     return persisterPoco.Query<T>().Limit(startRow, pageSize).ToList();
+                else if (skipTopNRow > 0)
+                    return persisterPoco.Query<T>().Where(whereExpression).Limit(startRow, pageSize).ToList();
                 else
                     return persisterPoco.Query<T>().Where(whereExpression).ToPage(page, pageSize).Items;
             }
@@ -127,10 +129,16 @@ namespace Syvotix.DataAccess.Provider
         {
             persisterPoco.Delete(data);
         }
+        public override void Dispose()
+        {
+            persisterPoco?.Dispose();
+            base.Dispose();
+        }
+
         ~NPocoDataAccessProvider()
         {
-            persisterPoco.CloseSharedConnection();
-            persisterPoco.Dispose();
+            persisterPoco?.CloseSharedConnection();
+            persisterPoco?.Dispose();
             Dispose();
         }
     }

@@ -1,5 +1,6 @@
 using System.Linq;
 using AlreTro.Entity;
+using Npgsql;
 using Syvotix.DataAccess.Provider;
 using Xunit;
 
@@ -32,6 +33,7 @@ namespace Backend.Tests
             Assert.Equal(new long[] { 5, 4, 3, 2, 1 }, db.Select<Drug>(x => x.Name.StartsWith(name), x => x.Barcode).Select(x => x.Barcode));
             Assert.Equal(new long[] { 3, 2 }, db.Select<Drug>(x => x.Name.StartsWith(name), x => x.Barcode, page: 2, pageSize: 2).Select(x => x.Barcode));
             Assert.Equal(new long[] { 4, 3 }, db.Select<Drug>(x => x.Name.StartsWith(name), x => x.Barcode, page: 1, pageSize: 2, skipTopNRow: 1).Select(x => x.Barcode));
+            Assert.Equal(4, db.Select<Drug>(x => x.Name.StartsWith(name), skipTopNRow: 1).Count);
             Assert.Equal(2, db.Select<Drug>(null, null, page: 1, pageSize: 2).Count);
         }
 
@@ -85,6 +87,27 @@ namespace Backend.Tests
             var other = DataBase.DataAccessProvider();
             Assert.Single(other.Select<Drug>(x => x.Name == kept.Name));
             Assert.Empty(other.Select<Drug>(x => x.Name == dropped.Name));
+        }
+
+        [Fact]
+        public void A_disposed_provider_releases_the_rows_of_a_transaction_it_left_open()
+        {
+            var drug = Samples.Saved(new Drug { Name = DatabaseFixture.Unique("Drug") });
+            using (var db = DataBase.DataAccessProvider())
+            {
+                db.BeginTransaction();
+                drug.Barcode = 1;
+                db.Update(drug);
+            }
+
+            using (var connection = new NpgsqlConnection(DataBase.ConnectionString))
+            {
+                connection.Open();
+                new NpgsqlCommand("SET lock_timeout = '2s'", connection).ExecuteNonQuery();
+                var update = new NpgsqlCommand("UPDATE \"Drug\" SET \"Barcode\" = 2 WHERE \"Id\" = @id", connection);
+                update.Parameters.AddWithValue("id", drug.Id);
+                Assert.Equal(1, update.ExecuteNonQuery());
+            }
         }
     }
 }

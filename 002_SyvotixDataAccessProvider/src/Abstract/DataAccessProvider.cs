@@ -36,13 +36,14 @@ namespace Syvotix.DataAccess.Provider.Abstract
         public abstract void AbortTransaction();
 
         /// <summary>
-        /// Dispose only suppresses finalization, so this finalizer releases nothing itself.
+        /// Dispose suppresses finalization; a back end overrides it to release its store's
+        /// connection first.
         /// </summary>
         ~DataAccessProvider()
         {
             Dispose();
         }
-        public void Dispose()
+        public virtual void Dispose()
         {
             GC.SuppressFinalize(this);
         }
