@@ -55,6 +55,16 @@ namespace Backend.Tests
         }
 
         [Fact]
+        public void A_list_save_that_fails_rolls_back_and_leaves_the_callers_provider_without_a_transaction()
+        {
+            var provider = DataBase.DataAccessProvider();
+            var corporationId = new Random().Next(100000, int.MaxValue);
+            Assert.ThrowsAny<Exception>(() => PrescriptionDao.SaveItem(new List<Prescription> { new Prescription { CorporationId = corporationId }, new Prescription { ProtocolNumber = "\0" } }, provider));
+            provider.Save(new Prescription { CorporationId = corporationId });
+            Assert.Single(DataBase.DataAccessProvider().Select<Prescription>(x => x.CorporationId == corporationId));
+        }
+
+        [Fact]
         public void Prescriptions_of_a_corporation_are_listed_from_a_date_with_or_without_an_end_date()
         {
             var corporationId = new Random().Next(100000, int.MaxValue);

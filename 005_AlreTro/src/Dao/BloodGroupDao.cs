@@ -46,19 +46,27 @@ namespace AlreTro.Dao
 
 
             db.BeginTransaction();
-            foreach (var item in itemList)
+            try
             {
+                foreach (var item in itemList)
+                {
 
-                if (item.Id == 0)
-                {
-                    db.Save(item);
+                    if (item.Id == 0)
+                    {
+                        db.Save(item);
+                    }
+                    else
+                    {
+                        db.Update(item);
+                    }
                 }
-                else
-                {
-                    db.Update(item);
-                }
+                db.CompleteTransaction();
             }
-            db.CompleteTransaction();
+            catch
+            {
+                db.AbortTransaction();
+                throw;
+            }
 
         }
     }

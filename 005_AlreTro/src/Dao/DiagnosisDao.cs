@@ -66,15 +66,23 @@ namespace AlreTro.Dao
 
             provider.BeginTransaction();
 
-            foreach (var item in itemList)
+            try
             {
-                if (item.Id == 0)
-                    provider.Save(item);
-                else
-                    provider.Update(item);
-            }
+                foreach (var item in itemList)
+                {
+                    if (item.Id == 0)
+                        provider.Save(item);
+                    else
+                        provider.Update(item);
+                }
 
-            provider.CompleteTransaction();
+                provider.CompleteTransaction();
+            }
+            catch
+            {
+                provider.AbortTransaction();
+                throw;
+            }
         }
     }
 }

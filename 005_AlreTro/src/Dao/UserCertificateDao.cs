@@ -52,18 +52,26 @@ namespace AlreTro.Dao
             var provider = DataAccessProvider();
             provider.BeginTransaction();
 
-            foreach (var item in itemList)
+            try
             {
-                if (item.Id == 0)
+                foreach (var item in itemList)
                 {
-                    provider.Save(item);
+                    if (item.Id == 0)
+                    {
+                        provider.Save(item);
+                    }
+                    else
+                    {
+                        provider.Update(item);
+                    }
                 }
-                else
-                {
-                    provider.Update(item);
-                }
+                provider.CompleteTransaction();
             }
-            provider.CompleteTransaction();
+            catch
+            {
+                provider.AbortTransaction();
+                throw;
+            }
         }
     }
 }
