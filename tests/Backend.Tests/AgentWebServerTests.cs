@@ -80,7 +80,7 @@ namespace Backend.Tests
         [Fact]
         public void The_about_box_serves_the_routes_on_its_own_port_while_it_is_open()
         {
-            using (var about = new Form1())
+            using (var about = new AboutBox())
             {
                 about.Show();
                 Assert.Equal("Hello World!", new HttpClient().GetStringAsync("http://localhost:7880/").Result);

@@ -32,22 +32,22 @@ namespace Syvotix.MedicalExamination.Agent
         /// <summary>
         /// Signs the prescription
         /// </summary>
-        /// <param name="Id"></param>
+        /// <param name="id"></param>
         /// <returns></returns>
-        private Result<ElleZa.Dto.PrescriptionDto> SignPrescription(int Id)
+        private Result<ElleZa.Dto.PrescriptionDto> SignPrescription(int id)
         {
             var loginRequest = new AccountClientBL().Login(ConfigurationManager.AppSettings["AgentUserName"], ConfigurationManager.AppSettings["AgentPassword"]);
             PrescriptionClientBL clientLogic = new PrescriptionClientBL();
 
-            var PrescriptionDto = clientLogic.GetPrescription(loginRequest.Items[0].Token, Id).Items.First();
+            var prescriptionDto = clientLogic.GetPrescription(loginRequest.Items[0].Token, id).Items.First();
 
-            var result = PrescriptionBL.SignPrescription(PrescriptionDto);
+            var result = PrescriptionBL.SignPrescription(prescriptionDto);
 
             if (result.Status)
             {
-                clientLogic.SavePrescriptionSignature(loginRequest.Items[0].Token, PrescriptionDto.PrescriptionSignature);
-                PrescriptionDto.PrescriptionStatusId = (int)EPrescriptionStatus.Signed;
-                clientLogic.SavePrescription(loginRequest.Items[0].Token, PrescriptionDto);
+                clientLogic.SavePrescriptionSignature(loginRequest.Items[0].Token, prescriptionDto.PrescriptionSignature);
+                prescriptionDto.PrescriptionStatusId = (int)EPrescriptionStatus.Signed;
+                clientLogic.SavePrescription(loginRequest.Items[0].Token, prescriptionDto);
             }
 
             return result;
@@ -56,45 +56,45 @@ namespace Syvotix.MedicalExamination.Agent
         /// <summary>
         /// Sends the prescription to SGK
         /// </summary>
-        /// <param name="Id"></param>
+        /// <param name="id"></param>
         /// <returns></returns>
-        private Result<ElleZa.Dto.PrescriptionDto> SendPrescriptionToSgk(int Id)
+        private Result<ElleZa.Dto.PrescriptionDto> SendPrescriptionToSgk(int id)
         {
             var result = new Result<ElleZa.Dto.PrescriptionDto>();
 
             var loginRequest = new AccountClientBL().Login(ConfigurationManager.AppSettings["AgentUserName"], ConfigurationManager.AppSettings["AgentPassword"]);
             PrescriptionClientBL clientLogic = new PrescriptionClientBL();
 
-            var PrescriptionDto = clientLogic.GetPrescription(loginRequest.Items[0].Token, Id).Items.First();
+            var prescriptionDto = clientLogic.GetPrescription(loginRequest.Items[0].Token, id).Items.First();
 
-            var SgkResult = PrescriptionBL.SendESignaturePrescription(PrescriptionDto);
+            var sgkResult = PrescriptionBL.SendESignaturePrescription(prescriptionDto);
 
-            if (SgkResult.Status)
+            if (sgkResult.Status)
             {
-                var SgkResultDto = SgkResult.Items.First();
-                PrescriptionDto.SgkCode = SgkResultDto.Code;
-                PrescriptionDto.SgkMessage = SgkResultDto.Message;
+                var sgkResultDto = sgkResult.Items.First();
+                prescriptionDto.SgkCode = sgkResultDto.Code;
+                prescriptionDto.SgkMessage = sgkResultDto.Message;
 
-                if (SgkResultDto.Code == "0000")
+                if (sgkResultDto.Code == "0000")
                 {
-                    PrescriptionDto.PrescriptionStatusId = (int)EPrescriptionStatus.SentToSGK;
-                    PrescriptionDto.PrescriptionNumber = SgkResultDto.Prescription.PrescriptionNumber;
+                    prescriptionDto.PrescriptionStatusId = (int)EPrescriptionStatus.SentToSGK;
+                    prescriptionDto.PrescriptionNumber = sgkResultDto.Prescription.PrescriptionNumber;
                 }
                 else
                 {
                     result.Status = false;
-                    result.Message = SgkResult.Items.First().Message;
+                    result.Message = sgkResultDto.Message;
                 }
 
-                clientLogic.SavePrescription(loginRequest.Items[0].Token, PrescriptionDto);
+                clientLogic.SavePrescription(loginRequest.Items[0].Token, prescriptionDto);
             }
             else
             {
                 result.Status = false;
-                result.Message = SgkResult.Message;
+                result.Message = sgkResult.Message;
             }
 
-            result.Items.Add(PrescriptionDto);
+            result.Items.Add(prescriptionDto);
 
             return result;
         }
@@ -102,45 +102,45 @@ namespace Syvotix.MedicalExamination.Agent
         /// <summary>
         /// Deletes the prescription from SGK
         /// </summary>
-        /// <param name="Id"></param>
+        /// <param name="id"></param>
         /// <returns></returns>
-        private Result<ElleZa.Dto.PrescriptionDto> DeletePrescriptionFromSgk(int Id)
+        private Result<ElleZa.Dto.PrescriptionDto> DeletePrescriptionFromSgk(int id)
         {
             var result = new Result<ElleZa.Dto.PrescriptionDto>();
 
             var loginRequest = new AccountClientBL().Login(ConfigurationManager.AppSettings["AgentUserName"], ConfigurationManager.AppSettings["AgentPassword"]);
             PrescriptionClientBL clientLogic = new PrescriptionClientBL();
 
-            var PrescriptionDto = clientLogic.GetPrescription(loginRequest.Items[0].Token, Id).Items.First();
+            var prescriptionDto = clientLogic.GetPrescription(loginRequest.Items[0].Token, id).Items.First();
 
-            var SgkResult = PrescriptionBL.DeletePrescriptionFromSgk(PrescriptionDto);
+            var sgkResult = PrescriptionBL.DeletePrescriptionFromSgk(prescriptionDto);
 
-            if (SgkResult.Status)
+            if (sgkResult.Status)
             {
-                var SgkResultDto = SgkResult.Items.First();
-                PrescriptionDto.SgkCode = SgkResultDto.Code;
-                PrescriptionDto.SgkMessage = SgkResultDto.Message;
+                var sgkResultDto = sgkResult.Items.First();
+                prescriptionDto.SgkCode = sgkResultDto.Code;
+                prescriptionDto.SgkMessage = sgkResultDto.Message;
 
-                if (SgkResultDto.Code == "0000")
+                if (sgkResultDto.Code == "0000")
                 {
-                    PrescriptionDto.PrescriptionStatusId = (int)EPrescriptionStatus.Signed;
-                    PrescriptionDto.PrescriptionNumber = "";
+                    prescriptionDto.PrescriptionStatusId = (int)EPrescriptionStatus.Signed;
+                    prescriptionDto.PrescriptionNumber = "";
                 }
                 else
                 {
                     result.Status = false;
-                    result.Message = SgkResult.Items.First().Message;
+                    result.Message = sgkResultDto.Message;
                 }
 
-                clientLogic.SavePrescription(loginRequest.Items[0].Token, PrescriptionDto);
+                clientLogic.SavePrescription(loginRequest.Items[0].Token, prescriptionDto);
             }
             else
             {
                 result.Status = false;
-                result.Message = SgkResult.Message;
+                result.Message = sgkResult.Message;
             }
 
-            result.Items.Add(PrescriptionDto);
+            result.Items.Add(prescriptionDto);
 
             return result;
         }

@@ -13,14 +13,14 @@ namespace Syvotix.MedicalExamination.Agent
         static void Main(string[] args)
         {
 
-            bool isntance;
-            using (var Mutex = new Mutex(true, "Syvotix.eRecete.Agent", out isntance))
+            bool isFirstInstance;
+            using (var mutex = new Mutex(true, "Syvotix.eRecete.Agent", out isFirstInstance))
             {
                 // Outside Windows (Mono) a named mutex is seen by its own process only: there the
                 // agent's web server port tells whether the agent already runs.
                 if (Environment.OSVersion.Platform != PlatformID.Win32NT)
-                    isntance = !WebServer.IsPortAlreadyHost();
-                if (isntance)
+                    isFirstInstance = !WebServer.IsPortAlreadyHost();
+                if (isFirstInstance)
                 {
                     Application.EnableVisualStyles();
                     Application.SetCompatibleTextRenderingDefault(false);

@@ -5,19 +5,19 @@ using System.Windows.Forms;
 
 namespace Syvotix.MedicalExamination.Agent
 {
-    public class Form1 : System.Windows.Forms.Form
+    public class AboutBox : System.Windows.Forms.Form
     {
         NancyHost _nancy;
         private System.ComponentModel.IContainer components = null;
 
-        public Form1()
+        public AboutBox()
         {
             InitializeComponent();
         }
 
-        private void Form1_Load(object sender, EventArgs e)
+        private void AboutBox_Load(object sender, EventArgs e)
         {
-            var uri = new Uri($"http://localhost:7880");
+            var uri = new Uri("http://localhost:7880");
 
             var hostConfiguration = new HostConfiguration()
             {
@@ -43,14 +43,14 @@ namespace Syvotix.MedicalExamination.Agent
         {
             this.SuspendLayout();
             //
-            // Form1
+            // AboutBox
             //
             this.AutoScaleDimensions = new System.Drawing.SizeF(6F, 13F);
             this.AutoScaleMode = System.Windows.Forms.AutoScaleMode.Font;
             this.ClientSize = new System.Drawing.Size(800, 450);
-            this.Name = "Form1";
+            this.Name = "AboutBox";
             this.Text = "Form1";
-            this.Load += new System.EventHandler(this.Form1_Load);
+            this.Load += new System.EventHandler(this.AboutBox_Load);
             this.ResumeLayout(false);
 
         }

@@ -25,13 +25,13 @@ namespace Syvotix.MedicalExamination.Agent
         private static NotifyIcon Notify = new NotifyIcon();
         public static readonly string AgentVersion = Assembly.GetExecutingAssembly().GetName().Version.ToString();
         private static ToolStripMenuItem updateMenuItem = new ToolStripMenuItem("Güncellemeleri Denetle", Resources.refresh24, Update);
-        private static ToolStripMenuItem info = new ToolStripMenuItem("Hakkında", Resources.info, Info);
+        private static ToolStripMenuItem infoMenuItem = new ToolStripMenuItem("Hakkında", Resources.info, Info);
         private static ToolStripMenuItem exitMenuItem = new ToolStripMenuItem("Kapat", Resources.power_off, Exit);
-        private static ToolStripSeparator seperator = new System.Windows.Forms.ToolStripSeparator();
-        private static ToolStripSeparator seperator2 = new System.Windows.Forms.ToolStripSeparator();
-        private static ToolStripMenuItem settings = new ToolStripMenuItem("Ayarlar", Resources.settings24, OnSettings);
-        private static ToolStripMenuItem logs = new ToolStripMenuItem("Günlük", Resources.logs, OnLogs);
-        private static ToolStripMenuItem signDoc = new ToolStripMenuItem("Döküman İmzala", Resources.logs, SignDoc);
+        private static ToolStripSeparator separator = new System.Windows.Forms.ToolStripSeparator();
+        private static ToolStripSeparator separator2 = new System.Windows.Forms.ToolStripSeparator();
+        private static ToolStripMenuItem settingsMenuItem = new ToolStripMenuItem("Ayarlar", Resources.settings24, OnSettings);
+        private static ToolStripMenuItem logsMenuItem = new ToolStripMenuItem("Günlük", Resources.logs, OnLogs);
+        private static ToolStripMenuItem signDocMenuItem = new ToolStripMenuItem("Döküman İmzala", Resources.logs, SignDoc);
         private static WebServer Ws = new WebServer();
 
         public static class Prompt
@@ -72,16 +72,16 @@ namespace Syvotix.MedicalExamination.Agent
                 fDialog.Title = "İmzalanacak dökümanları seçiniz";
                 if (fDialog.ShowDialog() == System.Windows.Forms.DialogResult.OK)
                 {
-                    foreach (string fn in fDialog.FileNames)
+                    foreach (string fileName in fDialog.FileNames)
                     {
                         try
                         {
-                            byte[] fb = System.IO.File.ReadAllBytes(fn);
-                            Syvotix.Common.Contract.Contract.Result<string> rslt = BESSign.SignByteArray(pin, fb);
-                            if (rslt.Status)
-                                System.IO.File.WriteAllText(fn + ".xsig", rslt.Items.First());
+                            byte[] fileBytes = System.IO.File.ReadAllBytes(fileName);
+                            var signResult = BESSign.SignByteArray(pin, fileBytes);
+                            if (signResult.Status)
+                                System.IO.File.WriteAllText(fileName + ".xsig", signResult.Items.First());
                             else
-                                MessageBox.Show("Hata: " + rslt.Message);
+                                MessageBox.Show("Hata: " + signResult.Message);
                         }
                         catch (Exception ex)
                         {
@@ -169,25 +169,25 @@ namespace Syvotix.MedicalExamination.Agent
         {
         }
 
-        private static void SetReadAndExecutePermissionsToEveryone(string path)
+        private static void SetReadAndExecutePermissionsToUsers(string path)
         {
-            SecurityIdentifier everyoneIdentifier = new SecurityIdentifier(WellKnownSidType.BuiltinUsersSid, null);
-            FileSystemAccessRule everyoneReadAndExecuteInheritOnlyRule =
-                new FileSystemAccessRule(everyoneIdentifier, FileSystemRights.ReadAndExecute,
+            SecurityIdentifier usersIdentifier = new SecurityIdentifier(WellKnownSidType.BuiltinUsersSid, null);
+            FileSystemAccessRule usersReadAndExecuteInheritOnlyRule =
+                new FileSystemAccessRule(usersIdentifier, FileSystemRights.ReadAndExecute,
                     InheritanceFlags.None, PropagationFlags.NoPropagateInherit, AccessControlType.Allow);
 
             DirectoryInfo di = new DirectoryInfo(path);
             DirectorySecurity directorySecurity = di.GetAccessControl(AccessControlSections.Access);
             bool isModified = false;
-            directorySecurity.ModifyAccessRule(AccessControlModification.Set, everyoneReadAndExecuteInheritOnlyRule, out isModified);
+            directorySecurity.ModifyAccessRule(AccessControlModification.Set, usersReadAndExecuteInheritOnlyRule, out isModified);
             if (!isModified)
             {
                 throw new InvalidOperationException("Failed to give read-and-execute permission to all users for path " + path);
             }
 
-            FileSystemAccessRule everyoneReadAndExecuteRule = new FileSystemAccessRule(everyoneIdentifier, FileSystemRights.ReadAndExecute,
+            FileSystemAccessRule usersReadAndExecuteRule = new FileSystemAccessRule(usersIdentifier, FileSystemRights.ReadAndExecute,
                     InheritanceFlags.ContainerInherit | InheritanceFlags.ObjectInherit, PropagationFlags.InheritOnly, AccessControlType.Allow);
-            directorySecurity.ModifyAccessRule(AccessControlModification.Add, everyoneReadAndExecuteRule, out isModified);
+            directorySecurity.ModifyAccessRule(AccessControlModification.Add, usersReadAndExecuteRule, out isModified);
             if (!isModified)
             {
                 throw new InvalidOperationException("Failed to give read-and-execute permission inheritance to all users for " + path);
@@ -200,7 +200,7 @@ namespace Syvotix.MedicalExamination.Agent
         {
             try
             {
-                SetReadAndExecutePermissionsToEveryone(Application.StartupPath);
+                SetReadAndExecutePermissionsToUsers(Application.StartupPath);
             }
             catch (Exception ex)
             {
@@ -252,7 +252,7 @@ namespace Syvotix.MedicalExamination.Agent
 
                 Notify.ContextMenuStrip = new ContextMenuStrip();
                 Notify.ContextMenuStrip.Items.Add(exitMenuItem);
-                Notify.ContextMenuStrip.Items.Add(signDoc);
+                Notify.ContextMenuStrip.Items.Add(signDocMenuItem);
                 Notify.Visible = true;
                 var userName = WindowsIdentity.GetCurrent().Name;
                 if (!String.IsNullOrEmpty(Notification.UserIdentity.Name))
@@ -370,10 +370,10 @@ namespace Syvotix.MedicalExamination.Agent
 
         private static void Info(Object sender, EventArgs e)
         {
-            if (Application.OpenForms["AboutBox1"] as Form1 == null)
+            if (Application.OpenForms["AboutBox1"] as AboutBox == null)
             {
-                Form1 About = new Form1();
-                About.ShowDialog();
+                AboutBox about = new AboutBox();
+                about.ShowDialog();
             }
         }
 
@@ -450,11 +450,11 @@ namespace Syvotix.MedicalExamination.Agent
 
         public static int GetMinutes(string strMinutes, int defaultValue)
         {
-            int IntMinutes;
+            int minutes;
 
 
-            if (Int32.TryParse(strMinutes, out IntMinutes))
-                return IntMinutes;
+            if (Int32.TryParse(strMinutes, out minutes))
+                return minutes;
             else
                 return defaultValue;
         }

@@ -65,14 +65,12 @@ namespace Syvotix.MedicalExamination.Agent
 
         public static void SendCommand(string command, string commandParameters = null)
         {
-            var m = new NemesisMessage { Command = command, CommandParameters = commandParameters };
-            SendMessage(m);
+            SendMessage(new NemesisMessage { Command = command, CommandParameters = commandParameters });
         }
 
         public static void UpdatePlugin(string command, string value)
         {
-            var m = new NemesisMessage { Command = command, Value = value, IsOperation = true };
-            SendMessage(m);
+            SendMessage(new NemesisMessage { Command = command, Value = value, IsOperation = true });
         }
 
         #endregion P U B L I C   M E T H O D S
