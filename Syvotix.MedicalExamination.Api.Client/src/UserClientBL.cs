@@ -17,7 +17,7 @@ namespace Syvotix.MedicalExamination.Api.Client
                 Client.DefaultRequestHeaders.Clear();
                 Client.DefaultRequestHeaders.Add("Authorization", $"Bearer {accessToken}");
 
-                var response = Client.GetAsync(Client.BaseAddress + $"User");
+                var response = Client.GetAsync(Client.BaseAddress + "User");
                 var resultString = response.Result.Content.ReadAsStringAsync().Result;
                 if (!response.Result.IsSuccessStatusCode)
                 {

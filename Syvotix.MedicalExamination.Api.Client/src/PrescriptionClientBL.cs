@@ -12,7 +12,7 @@ namespace Syvotix.MedicalExamination.Api.Client
 {
     public class PrescriptionClientBL:BaseApiClient
     {
-        public Result<PrescriptionDto> GetPrescription(string accessToken, int Id)
+        public Result<PrescriptionDto> GetPrescription(string accessToken, int id)
         {
             Result<PrescriptionDto> result = new Result<PrescriptionDto>();
             try
@@ -21,7 +21,7 @@ namespace Syvotix.MedicalExamination.Api.Client
                 Client.DefaultRequestHeaders.Clear();
                 Client.DefaultRequestHeaders.Add("Authorization", $"Bearer {accessToken}");
 
-                var response = Client.GetAsync(Client.BaseAddress + $"Prescription?Id={Id}");
+                var response = Client.GetAsync(Client.BaseAddress + $"Prescription?Id={id}");
                 var resultString = response.Result.Content.ReadAsStringAsync().Result;
                 if (!response.Result.IsSuccessStatusCode)
                 {
@@ -47,7 +47,7 @@ namespace Syvotix.MedicalExamination.Api.Client
                 Client.DefaultRequestHeaders.Clear();
                 Client.DefaultRequestHeaders.Add("Authorization", $"Bearer {accessToken}");
 
-                var response = Client.GetAsync(Client.BaseAddress + $"Prescription");
+                var response = Client.GetAsync(Client.BaseAddress + "Prescription");
                 var resultString = response.Result.Content.ReadAsStringAsync().Result;
                 if (!response.Result.IsSuccessStatusCode)
                 {
@@ -76,7 +76,7 @@ namespace Syvotix.MedicalExamination.Api.Client
                 ByteArrayContent content = new ByteArrayContent(Encoding.UTF8.GetBytes(JsonConvert.SerializeObject(prescription)));
                 content.Headers.ContentType = new MediaTypeHeaderValue("application/json");
 
-                var response = Client.PostAsync($"Prescription", content);
+                var response = Client.PostAsync("Prescription", content);
                 var resultString = response.Result.Content.ReadAsStringAsync().Result;
                 if (!response.Result.IsSuccessStatusCode)
                 {
@@ -93,7 +93,7 @@ namespace Syvotix.MedicalExamination.Api.Client
             }
             return result;
         }
-        public Result<PrescriptionSignatureDto> GetPrescriptionSignature(string accessToken, int Id)
+        public Result<PrescriptionSignatureDto> GetPrescriptionSignature(string accessToken, int id)
         {
             Result<PrescriptionSignatureDto> result = new Result<PrescriptionSignatureDto>();
             try
@@ -102,7 +102,7 @@ namespace Syvotix.MedicalExamination.Api.Client
                 Client.DefaultRequestHeaders.Clear();
                 Client.DefaultRequestHeaders.Add("Authorization", $"Bearer {accessToken}");
 
-                var response = Client.GetAsync(Client.BaseAddress + $"PrescriptionSignature?Id={Id}");
+                var response = Client.GetAsync(Client.BaseAddress + $"PrescriptionSignature?Id={id}");
                 var resultString = response.Result.Content.ReadAsStringAsync().Result;
                 if (!response.Result.IsSuccessStatusCode)
                 {
@@ -132,7 +132,7 @@ namespace Syvotix.MedicalExamination.Api.Client
                 ByteArrayContent content = new ByteArrayContent(Encoding.UTF8.GetBytes(JsonConvert.SerializeObject(prescriptionSignature)));
                 content.Headers.ContentType = new MediaTypeHeaderValue("application/json");
 
-                var response = Client.PostAsync($"PrescriptionSignature", content);
+                var response = Client.PostAsync("PrescriptionSignature", content);
                 var resultString = response.Result.Content.ReadAsStringAsync().Result;
                 if (!response.Result.IsSuccessStatusCode)
                 {

@@ -17,7 +17,7 @@ namespace Syvotix.MedicalExamination.Api.Client
             {
                 //client işlemi
                 var body = new StringContent("grant_type=password&username=" + HttpUtility.UrlEncode(userName) + "&password=" + HttpUtility.UrlEncode(password), System.Text.Encoding.UTF8, "application/x-www-form-urlencoded");
-                var response = Client.PostAsync($"Login", body);
+                var response = Client.PostAsync("Login", body);
 
                 var task = response.Result.Content.ReadAsStringAsync();
                 if (!response.Result.IsSuccessStatusCode)
