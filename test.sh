@@ -20,7 +20,7 @@ psql_pg() { su postgres -c "psql -v ON_ERROR_STOP=1 -q $*"; }
 psql_pg "-tc \"SELECT 1 FROM pg_roles WHERE rolname='backend'\"" | grep -q 1 ||
   psql_pg "-c \"CREATE ROLE backend LOGIN PASSWORD 'backend'\""
 psql_pg "-c 'DROP DATABASE IF EXISTS backend'" && psql_pg "-c 'CREATE DATABASE backend OWNER backend'" || exit 1
-for f in 005_AlreTro/db/schema.sql stubs/ApiService/seed.sql; do
+for f in AlreTro/db/schema.sql stubs/ApiService/seed.sql; do
   PGPASSWORD=backend psql -v ON_ERROR_STOP=1 -q -h 127.0.0.1 -U backend -d backend -f $f || exit 1
 done
 

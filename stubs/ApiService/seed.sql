@@ -1,4 +1,4 @@
--- Seed data for runs of the agent with the stand-ins: load it after 005_AlreTro/db/schema.sql on a
+-- Seed data for runs of the agent with the stand-ins: load it after AlreTro/db/schema.sql on a
 -- new database (the ids below are the ones a new database gives).
 -- Corporation 1: its parameters point at the SGK stand-in's user (stubs/SgkService/appsettings.json)
 -- and the e-signature token's PIN (stubs/certs.sh).

@@ -10,7 +10,7 @@ namespace AlreTro.Dao
     public class PrescriptionDao : BaseEntity
     {
         /// <summary>
-        /// Re√ßete No
+        /// Reçete No
         /// </summary>
         /// <param name="id"></param>
         /// <returns></returns>
@@ -27,7 +27,7 @@ namespace AlreTro.Dao
         }
 
         /// <summary>
-        /// Firmaya ait ilaçlar
+        /// Firmaya ait reçeteler
         /// </summary>
         /// <param name="corporationId"></param>
         /// <param name="startDate"></param>
@@ -55,7 +55,7 @@ namespace AlreTro.Dao
         }
 
         /// <summary>
-        /// Firmaya ait ilaçlar toplam sayı
+        /// Firmaya ait reçeteler toplam sayı
         /// </summary>
         /// <param name="corporationId"></param>
         /// <param name="startDate"></param>
