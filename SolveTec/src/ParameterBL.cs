@@ -93,7 +93,7 @@ namespace SolveTec
                     }
                     else
                     {
-                        result.Message = $"Hata oluştu. Kaydedilemedi.";
+                        result.Message = "Hata oluştu. Kaydedilemedi.";
                     }
 
                     db.CompleteTransaction();

@@ -22,12 +22,12 @@ namespace SolveTec
             {
                 try
                 {
-                    List<UserDto> userDtoList = DtoMapper.Map(dataAccessProvider.Select<User>().ToList<User>());
-                    List<CorporationDto> corporationDtoList = DtoMapper.Map(dataAccessProvider.Select<Corporation>().ToList<Corporation>());
+                    List<UserDto> userDtoList = DtoMapper.Map(dataAccessProvider.Select<User>().ToList());
+                    List<CorporationDto> corporationDtoList = DtoMapper.Map(dataAccessProvider.Select<Corporation>().ToList());
 
                     foreach (var item in userDtoList)
                     {
-                        item.Corporation = corporationDtoList.FirstOrDefault<CorporationDto>(x => x.Id == item.CorporationId);
+                        item.Corporation = corporationDtoList.FirstOrDefault(x => x.Id == item.CorporationId);
                     }
 
                     result.Items = userDtoList;
@@ -49,12 +49,12 @@ namespace SolveTec
             {
                 try
                 {
-                    List<UserDto> userDtoList = DtoMapper.Map(dataAccessProvider.Select<User>(x => x.CorporationId == corporationId).ToList<User>());
-                    List<CorporationDto> corporationDtoList = DtoMapper.Map(dataAccessProvider.Select<Corporation>().ToList<Corporation>());
+                    List<UserDto> userDtoList = DtoMapper.Map(dataAccessProvider.Select<User>(x => x.CorporationId == corporationId).ToList());
+                    List<CorporationDto> corporationDtoList = DtoMapper.Map(dataAccessProvider.Select<Corporation>().ToList());
 
                     foreach (var item in userDtoList)
                     {
-                        item.Corporation = corporationDtoList.FirstOrDefault<CorporationDto>(x => x.Id == item.CorporationId);
+                        item.Corporation = corporationDtoList.FirstOrDefault(x => x.Id == item.CorporationId);
                     }
 
                     result.Items = userDtoList;
@@ -77,14 +77,14 @@ namespace SolveTec
                 try
                 {
                     Role role = dataAccessProvider.Select<Role>(x => x.Name == roleName).FirstOrDefault();
-                    List<UserRole> userRoleList = dataAccessProvider.Select<UserRole>(x => x.RoleId == role.Id).ToList<UserRole>();
-                    List<int> userIds = userRoleList.Select(x => x.UserId).ToList<int>();
-                    List<UserDto> userDtoList = DtoMapper.Map(dataAccessProvider.Select<User>(x => x.CorporationId == corporationId && userIds.Contains(x.Id)).ToList<User>());
-                    List<CorporationDto> corporationDtoList = DtoMapper.Map(dataAccessProvider.Select<Corporation>().ToList<Corporation>());
+                    List<UserRole> userRoleList = dataAccessProvider.Select<UserRole>(x => x.RoleId == role.Id).ToList();
+                    List<int> userIds = userRoleList.Select(x => x.UserId).ToList();
+                    List<UserDto> userDtoList = DtoMapper.Map(dataAccessProvider.Select<User>(x => x.CorporationId == corporationId && userIds.Contains(x.Id)).ToList());
+                    List<CorporationDto> corporationDtoList = DtoMapper.Map(dataAccessProvider.Select<Corporation>().ToList());
 
                     foreach (var item in userDtoList)
                     {
-                        item.Corporation = corporationDtoList.FirstOrDefault<CorporationDto>(x => x.Id == item.CorporationId);
+                        item.Corporation = corporationDtoList.FirstOrDefault(x => x.Id == item.CorporationId);
                     }
 
                     result.Items = userDtoList;
@@ -109,14 +109,14 @@ namespace SolveTec
                     Role role = dataAccessProvider.Select<Role>(x => x.Name == roleName).FirstOrDefault();
                     if (role == null)
                         return result;
-                    List<UserRole> userRoleList = dataAccessProvider.Select<UserRole>(x => x.RoleId == role.Id).ToList<UserRole>();
-                    List<int> userIds = userRoleList.Select(x => x.UserId).ToList<int>();
-                    List<UserDto> userDtoList = DtoMapper.Map(dataAccessProvider.Select<User>(x => userIds.Contains(x.Id)).ToList<User>());
-                    List<CorporationDto> corporationDtoList = DtoMapper.Map(dataAccessProvider.Select<Corporation>().ToList<Corporation>());
+                    List<UserRole> userRoleList = dataAccessProvider.Select<UserRole>(x => x.RoleId == role.Id).ToList();
+                    List<int> userIds = userRoleList.Select(x => x.UserId).ToList();
+                    List<UserDto> userDtoList = DtoMapper.Map(dataAccessProvider.Select<User>(x => userIds.Contains(x.Id)).ToList());
+                    List<CorporationDto> corporationDtoList = DtoMapper.Map(dataAccessProvider.Select<Corporation>().ToList());
 
                     foreach (var item in userDtoList)
                     {
-                        item.Corporation = corporationDtoList.FirstOrDefault<CorporationDto>(x => x.Id == item.CorporationId);
+                        item.Corporation = corporationDtoList.FirstOrDefault(x => x.Id == item.CorporationId);
                     }
 
                     result.Items = userDtoList;
@@ -138,10 +138,10 @@ namespace SolveTec
             {
                 try
                 {
-                    UserDto userDto = DtoMapper.Map(dataAccessProvider.Select<User>(x => x.Id == Id).FirstOrDefault<User>());
+                    UserDto userDto = DtoMapper.Map(dataAccessProvider.Select<User>(x => x.Id == Id).FirstOrDefault());
                     if (userDto != null)
                     {
-                        List<UserRoleDto> userRoleList = DtoMapper.Map(dataAccessProvider.Select<UserRole>(x => x.UserId == Id).ToList<UserRole>());
+                        List<UserRoleDto> userRoleList = DtoMapper.Map(dataAccessProvider.Select<UserRole>(x => x.UserId == Id).ToList());
                         userDto.UserRoleId = new int[userRoleList.Count];
                         int index = 0;
                         foreach (var item in userRoleList)
@@ -287,16 +287,16 @@ namespace SolveTec
                         //UserRole Ayarlanacak
                         if (userDto.UserRoleId != null)
                         {
-                            List<UserRoleDto> userRoleList = DtoMapper.Map(dataAccessProvider.Select<UserRole>(x => x.UserId == newUser.Id).ToList<UserRole>());
+                            List<UserRoleDto> userRoleList = DtoMapper.Map(dataAccessProvider.Select<UserRole>(x => x.UserId == newUser.Id).ToList());
 
                             //UserDto'dan role silindiyse siliyoruz
-                            List<UserRoleDto> deletedUserRole = userRoleList.Where(x => !userDto.UserRoleId.Contains(x.RoleId)).ToList<UserRoleDto>();
+                            List<UserRoleDto> deletedUserRole = userRoleList.Where(x => !userDto.UserRoleId.Contains(x.RoleId)).ToList();
                             DeleteUserRoleList(deletedUserRole);
                             userRoleList.RemoveAll(x => deletedUserRole.Contains(x));
 
                             foreach (var roleId in userDto.UserRoleId)
                             {
-                                if (userRoleList.FirstOrDefault<UserRoleDto>(x => x.RoleId == roleId) == null)
+                                if (userRoleList.FirstOrDefault(x => x.RoleId == roleId) == null)
                                 {
                                     //UserDto'da rol varsa UserRole'de yoksa ekliyoruz
                                     UserRoleDto userRoleDto = new UserRoleDto();
@@ -431,12 +431,12 @@ namespace SolveTec
             {
                 try
                 {
-                    List<UserRoleDto> userRoleList = DtoMapper.Map(dataAccessProvider.Select<UserRole>(x => x.UserId == userId).ToList<UserRole>());
-                    List<RoleDto> roleList = DtoMapper.Map(dataAccessProvider.Select<Role>().ToList<Role>());
+                    List<UserRoleDto> userRoleList = DtoMapper.Map(dataAccessProvider.Select<UserRole>(x => x.UserId == userId).ToList());
+                    List<RoleDto> roleList = DtoMapper.Map(dataAccessProvider.Select<Role>().ToList());
 
                     foreach (var item in userRoleList)
                     {
-                        item.Role = roleList.FirstOrDefault<RoleDto>(x => x.Id == item.RoleId);
+                        item.Role = roleList.FirstOrDefault(x => x.Id == item.RoleId);
                     }
 
                     result.Items = userRoleList;
@@ -505,7 +505,7 @@ namespace SolveTec
             {
                 try
                 {
-                    List<RoleDto> dtoList = DtoMapper.Map(dataAccessProvider.Select<Role>().ToList<Role>());
+                    List<RoleDto> dtoList = DtoMapper.Map(dataAccessProvider.Select<Role>().ToList());
                     result.Items = dtoList;
                 }
                 catch (Exception ex)
@@ -525,20 +525,20 @@ namespace SolveTec
             {
                 try
                 {
-                    List<RoleDto> roleList = DtoMapper.Map(dataAccessProvider.Select<Role>().ToList<Role>());
+                    List<RoleDto> roleList = DtoMapper.Map(dataAccessProvider.Select<Role>().ToList());
 
                     if (userRole != "Administrator")
                     {
-                        RoleDto roleDtoToRemove = roleList.FirstOrDefault<RoleDto>(x => x.Name == "Administrator");
-                        if (roleDtoToRemove != null)
+                        RoleDto administratorRoleDto = roleList.FirstOrDefault(x => x.Name == "Administrator");
+                        if (administratorRoleDto != null)
                         {
-                            roleList.Remove(roleDtoToRemove);
+                            roleList.Remove(administratorRoleDto);
                         }
 
-                        RoleDto roleDtoToRemove2 = roleList.FirstOrDefault<RoleDto>(x => x.Name == "Seller");
-                        if (roleDtoToRemove2 != null)
+                        RoleDto sellerRoleDto = roleList.FirstOrDefault(x => x.Name == "Seller");
+                        if (sellerRoleDto != null)
                         {
-                            roleList.Remove(roleDtoToRemove2);
+                            roleList.Remove(sellerRoleDto);
                         }
                     }
 
@@ -622,13 +622,13 @@ namespace SolveTec
         #region ParameterType
         public static List<ParameterTypeDto> GetParameterTypeList()
         {
-            List<ParameterType> dtoList;
+            List<ParameterType> parameterTypeList;
             using (DataAccessProvider dataAccessProvider = DataBase.DataAccessProvider())
-                dtoList = dataAccessProvider.Select<ParameterType>().ToList<ParameterType>();
+                parameterTypeList = dataAccessProvider.Select<ParameterType>().ToList();
             var mapper = new MapperConfiguration(cfg =>
                 cfg.CreateMap<ParameterType, ParameterTypeDto>()).CreateMapper();
 
-            return mapper.Map<List<ParameterType>, List<ParameterTypeDto>>(dtoList);
+            return mapper.Map<List<ParameterType>, List<ParameterTypeDto>>(parameterTypeList);
         }
         #endregion
 
@@ -638,18 +638,18 @@ namespace SolveTec
             Result<ParameterDto> result = new Result<ParameterDto>();
             try
             {
-                List<Parameter> dtoList;
+                List<Parameter> parameterList;
                 using (DataAccessProvider dataAccessProvider = DataBase.DataAccessProvider())
-                    dtoList = dataAccessProvider.Select<Parameter>(x => x.CorporationId == corporationId).ToList<Parameter>();
+                    parameterList = dataAccessProvider.Select<Parameter>(x => x.CorporationId == corporationId).ToList();
                 var mapper = new MapperConfiguration(cfg =>
                     cfg.CreateMap<Parameter, ParameterDto>()).CreateMapper();
-                var mapped = mapper.Map<List<Parameter>, List<ParameterDto>>(dtoList);
+                var mapped = mapper.Map<List<Parameter>, List<ParameterDto>>(parameterList);
 
                 //ParameterType list
                 var parameterTypeList = GetParameterTypeList();
                 foreach (var item in mapped)
                 {
-                    item.ParameterType = parameterTypeList.FirstOrDefault<ParameterTypeDto>(x => x.Id == item.ParameterTypeId);
+                    item.ParameterType = parameterTypeList.FirstOrDefault(x => x.Id == item.ParameterTypeId);
                 }
 
                 result.Items = mapped;
@@ -665,32 +665,32 @@ namespace SolveTec
 
         public static bool SaveParameterList(List<ParameterDto> parameterDtoList)
         {
-            using (DataAccessProvider dataAccessProvider1 = DataBase.DataAccessProvider())
+            using (DataAccessProvider dataAccessProvider = DataBase.DataAccessProvider())
             {
                 var mapper = new MapperConfiguration(cfg =>
                     cfg.CreateMap<ParameterDto, Parameter>()).CreateMapper();
 
                 var entityList = mapper.Map<List<ParameterDto>, List<Parameter>>(parameterDtoList);
 
-                dataAccessProvider1.BeginTransaction();
+                dataAccessProvider.BeginTransaction();
                 try
                 {
                     foreach (var item in entityList)
                     {
                         if (item.Id == 0)
                         {
-                            dataAccessProvider1.Save(item);
+                            dataAccessProvider.Save(item);
                         }
                         else
                         {
-                            dataAccessProvider1.Update(item);
+                            dataAccessProvider.Update(item);
                         }
                     }
-                    dataAccessProvider1.CompleteTransaction();
+                    dataAccessProvider.CompleteTransaction();
                 }
                 catch
                 {
-                    dataAccessProvider1.AbortTransaction();
+                    dataAccessProvider.AbortTransaction();
                     throw;
                 }
             }

@@ -26,14 +26,14 @@ namespace SolveTec
         #region Eğitim durumu
         public static List<EducationalStatusDto> GetEducationalStatusList()
         {
-            List<EducationalStatus> EducationalStatusList = AlreTro.Dao.EducationalStatusDao.GetItemList();
+            List<EducationalStatus> educationalStatusList = AlreTro.Dao.EducationalStatusDao.GetItemList();
 
             var config = new MapperConfiguration(cfg => {
                 // Auto maps all the fields with same name
                 cfg.CreateMap<EducationalStatus, EducationalStatusDto>();
             });
             var mapper = config.CreateMapper();
-            List<EducationalStatusDto> result = mapper.Map<List<EducationalStatus>, List<EducationalStatusDto>>(EducationalStatusList);
+            List<EducationalStatusDto> result = mapper.Map<List<EducationalStatus>, List<EducationalStatusDto>>(educationalStatusList);
 
             return result;
         }
@@ -57,14 +57,14 @@ namespace SolveTec
         #region Meslek
         public static Dto.JobDto GetJobById(int id)
         {
-            Job sgkKurum = AlreTro.Dao.JobDao.GetItem(id);
+            Job job = AlreTro.Dao.JobDao.GetItem(id);
 
             var config = new MapperConfiguration(cfg => {
                 // Auto maps all the fields with same name
                 cfg.CreateMap<Job, JobDto>();
             });
             var mapper = config.CreateMapper();
-            JobDto result = mapper.Map<Job, JobDto>(sgkKurum);
+            JobDto result = mapper.Map<Job, JobDto>(job);
 
             return result;
 
@@ -72,28 +72,28 @@ namespace SolveTec
 
         public static List<JobDto> GetJobList()
         {
-            List<Job> kurumKisiList = AlreTro.Dao.JobDao.GetItemList();
+            List<Job> jobList = AlreTro.Dao.JobDao.GetItemList();
 
             var config = new MapperConfiguration(cfg => {
                 // Auto maps all the fields with same name
                 cfg.CreateMap<Job, JobDto>();
             });
             var mapper = config.CreateMapper();
-            List<JobDto> result = mapper.Map<List<Job>, List<JobDto>>(kurumKisiList);
+            List<JobDto> result = mapper.Map<List<Job>, List<JobDto>>(jobList);
 
             return result;
 
         }
         public static List<JobDto> GetJobList(string name, int pageSize, int pageNumber)
         {
-            List<Job> kisiList = AlreTro.Dao.JobDao.GetItemList(name, pageSize, pageNumber);
+            List<Job> jobList = AlreTro.Dao.JobDao.GetItemList(name, pageSize, pageNumber);
 
             var config = new MapperConfiguration(cfg => {
                 // Auto maps all the fields with same name
                 cfg.CreateMap<Job, JobDto>();
             });
             var mapper = config.CreateMapper();
-            List<JobDto> result = mapper.Map<List<Job>, List<JobDto>>(kisiList);
+            List<JobDto> result = mapper.Map<List<Job>, List<JobDto>>(jobList);
 
             return result;
         }
@@ -105,14 +105,14 @@ namespace SolveTec
         #region Medeni Durum
         public static List<MeritalStatusDto> GetMeritalStatusList()
         {
-            List<MeritalStatus> MeritalStatusList = AlreTro.Dao.MeritalStatusDao.GetItemList();
+            List<MeritalStatus> meritalStatusList = AlreTro.Dao.MeritalStatusDao.GetItemList();
 
             var config = new MapperConfiguration(cfg => {
                 // Auto maps all the fields with same name
                 cfg.CreateMap<MeritalStatus, MeritalStatusDto>();
             });
             var mapper = config.CreateMapper();
-            List<MeritalStatusDto> result = mapper.Map<List<MeritalStatus>, List<MeritalStatusDto>>(MeritalStatusList);
+            List<MeritalStatusDto> result = mapper.Map<List<MeritalStatus>, List<MeritalStatusDto>>(meritalStatusList);
 
             return result;
         }

@@ -513,13 +513,13 @@ namespace SolveTec
             }
 
             var user = AccountBL.GetUserById(userId).Items.First();
-            var cerfitificate = AccountBL.GetUserCertificateByUserId(userId);
-            if(cerfitificate != null)
+            var certificate = AccountBL.GetUserCertificateByUserId(userId);
+            if(certificate != null)
             {
                 report.SetParameterValue("ParHekimAdSoyad", user.Name + " " + user.LastName);
-                report.SetParameterValue("ParDiplomaTarihVeNo", cerfitificate.CertificateDate.ToString("dd.MM.yyyy") + "  " + cerfitificate.CertificateNumber);
-                report.SetParameterValue("ParDiplomaTescilTarihVeNo", cerfitificate.CertificateRegistrationDate.ToString("dd.MM.yyyy") + "  " + cerfitificate.CertificateRegistrationNumber);
-                report.SetParameterValue("ParIsyeriHekimBelgesiTarihVeNo", cerfitificate.WorkplaceMedicalCertificateDate.ToString("dd.MM.yyyy") + "  " + cerfitificate.WorkplaceMedicalCertificateNumber);
+                report.SetParameterValue("ParDiplomaTarihVeNo", certificate.CertificateDate.ToString("dd.MM.yyyy") + "  " + certificate.CertificateNumber);
+                report.SetParameterValue("ParDiplomaTescilTarihVeNo", certificate.CertificateRegistrationDate.ToString("dd.MM.yyyy") + "  " + certificate.CertificateRegistrationNumber);
+                report.SetParameterValue("ParIsyeriHekimBelgesiTarihVeNo", certificate.WorkplaceMedicalCertificateDate.ToString("dd.MM.yyyy") + "  " + certificate.WorkplaceMedicalCertificateNumber);
             }
             else
             {

@@ -146,7 +146,7 @@ namespace SolveTec
                 try
                 {
                     provider.BeginTransaction();
-                    PrescriptionDto prescriptionDto = GetNetPrescriptionDto(provider, user);
+                    PrescriptionDto prescriptionDto = GetNewPrescriptionDto(provider, user);
 
                     Prescription prescription = PrescriptionMapper.MapPrescriptionDtoToPrescription(prescriptionDto);
                     provider.Save(prescription);
@@ -167,7 +167,7 @@ namespace SolveTec
             return result;
         }
 
-        private static PrescriptionDto GetNetPrescriptionDto(DataAccessProvider provider, SolveTec.Dto.UserDto user)
+        private static PrescriptionDto GetNewPrescriptionDto(DataAccessProvider provider, SolveTec.Dto.UserDto user)
         {
             PrescriptionDto prescriptionDto = new PrescriptionDto();
 
@@ -292,8 +292,8 @@ namespace SolveTec
                     }
                 }
 
-                List<PrescriptionDiagnosis> presciptionDiagnosis = provider.Select<PrescriptionDiagnosis>(x => x.PrescriptionId == item.Id).ToList();
-                item.PrescriptionDiagnosis = PrescriptionMapper.MapPrescriptionDiagnosisListToPrescriptionDiagnosisDtoList(presciptionDiagnosis);
+                List<PrescriptionDiagnosis> prescriptionDiagnosis = provider.Select<PrescriptionDiagnosis>(x => x.PrescriptionId == item.Id).ToList();
+                item.PrescriptionDiagnosis = PrescriptionMapper.MapPrescriptionDiagnosisListToPrescriptionDiagnosisDtoList(prescriptionDiagnosis);
 
                 int[] diagnosisIds = item.PrescriptionDiagnosis.Select(x => x.DiagnosisId).ToArray();
                 List<DiagnosisDto> diagnosisDtos = PrescriptionMapper.MapDiagnosisListToDiagnosisDtoList(provider.Select<Diagnosis>(x => diagnosisIds.Contains(x.Id)).ToList());
@@ -674,7 +674,7 @@ namespace SolveTec
             if (prescriptionDto.PersonId == 0)
             {
                 result.Status = false;
-                result.Message = $"Kişi bilgisi girilmesi gerekmektedir.";
+                result.Message = "Kişi bilgisi girilmesi gerekmektedir.";
 
                 return result;
             }
