@@ -432,7 +432,7 @@ namespace Syvotix.MedicalExamination.Agent
                 var processStartInfo = new ProcessStartInfo()
                 {
                     FileName = f.DirectoryName + @"\Syvotix.MedicalExamination.Agent.exe",
-                    Arguments = " -r" + $" -exeName:{Notification.GetExeName()}" + $" -uploadVersion: ",
+                    Arguments = " -r" + $" -exeName:{Notification.GetExeName()}" + " -uploadVersion: ",
                     Verb = "runas",
                     UseShellExecute = false
                 };
