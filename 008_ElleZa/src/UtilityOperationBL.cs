@@ -120,7 +120,7 @@ namespace ElleZa
 
             var inner = DrugMapper.MapEtkinMaddeDVOListToActiveIngredientDtoList(utilityOperationWs.GetActiveIngredientList(etkin, user.UserName, user.Password).etkinMaddeListesi.ToList(), EActiveIngredientType.LocalDrugActiveIngredient);
             activeIngredientDtoList.AddRange(inner);
-            inner = DrugMapper.MapEtkinMaddeDVOListToActiveIngredientDtoList(utilityOperationWs.GetAbroadDrucActiveIngredientList(etkin, user.UserName, user.Password).etkinMaddeListesi.ToList(), EActiveIngredientType.AbroadDrugActiveIngredient);
+            inner = DrugMapper.MapEtkinMaddeDVOListToActiveIngredientDtoList(utilityOperationWs.GetAbroadDrugActiveIngredientList(etkin, user.UserName, user.Password).etkinMaddeListesi.ToList(), EActiveIngredientType.AbroadDrugActiveIngredient);
             activeIngredientDtoList.AddRange(inner);
 
             return activeIngredientDtoList;
@@ -141,7 +141,7 @@ namespace ElleZa
                     etkinMaddeListesiSorguCevapDVO = utilityOperationWs.GetActiveIngredientList(etkin, user.UserName, user.Password);
                     break;
                 case EActiveIngredientType.AbroadDrugActiveIngredient:
-                    etkinMaddeListesiSorguCevapDVO = utilityOperationWs.GetAbroadDrucActiveIngredientList(etkin, user.UserName, user.Password);
+                    etkinMaddeListesiSorguCevapDVO = utilityOperationWs.GetAbroadDrugActiveIngredientList(etkin, user.UserName, user.Password);
                     break;
             }
 

@@ -75,19 +75,19 @@ namespace BelteNo
             return GetProxy(userName, password).yesilReceteYurtdisiIlacListesiSorgula(ilacListesiSorguIstek);
         }
 
-        public etkinMaddeListesiSorguCevapDVO GetActiveIngredientList(etkinMaddeListesiSorguIstekDVO etkinMaddeListesiSorguIste, string userName, string password)
+        public etkinMaddeListesiSorguCevapDVO GetActiveIngredientList(etkinMaddeListesiSorguIstekDVO etkinMaddeListesiSorguIstek, string userName, string password)
         {
-            return GetProxy(userName, password).etkinMaddeListesiSorgula(etkinMaddeListesiSorguIste);
+            return GetProxy(userName, password).etkinMaddeListesiSorgula(etkinMaddeListesiSorguIstek);
         }
 
-        public etkinMaddeListesiSorguCevapDVO GetAbroadDrucActiveIngredientList(etkinMaddeListesiSorguIstekDVO etkinMaddeListesiSorguIste, string userName, string password)
+        public etkinMaddeListesiSorguCevapDVO GetAbroadDrugActiveIngredientList(etkinMaddeListesiSorguIstekDVO etkinMaddeListesiSorguIstek, string userName, string password)
         {
-            return GetProxy(userName, password).yurtdisiIlacEtkinMaddeListesiSorgula(etkinMaddeListesiSorguIste);
+            return GetProxy(userName, password).yurtdisiIlacEtkinMaddeListesiSorgula(etkinMaddeListesiSorguIstek);
         }
 
-        public etkinMaddeSutListesiSorguCevapDVO GetActiveIngredientSutList(etkinMaddeSutListesiSorguIstekDVO etkinMaddeListesiSorguIste, string userName, string password)
+        public etkinMaddeSutListesiSorguCevapDVO GetActiveIngredientSutList(etkinMaddeSutListesiSorguIstekDVO etkinMaddeSutListesiSorguIstek, string userName, string password)
         {
-            return GetProxy(userName, password).etkinMaddeSutListesiSorgula(etkinMaddeListesiSorguIste);
+            return GetProxy(userName, password).etkinMaddeSutListesiSorgula(etkinMaddeSutListesiSorguIstek);
         }
 
         /// <summary>

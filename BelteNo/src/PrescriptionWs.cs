@@ -10,22 +10,22 @@ namespace BelteNo
         /// </summary>
         public ereceteGirisCevapDVO SendPrescription(string userName, string password, ereceteGirisIstekDVO ereceteGirisIstek, bool isTest)
         {
-            SaglikTesisiReceteIslemleriClient prx = GetProxy(userName, password, isTest);
+            SaglikTesisiReceteIslemleriClient proxy = GetProxy(userName, password, isTest);
 
             // Block SSL2.0 and SSL3.0
             System.Net.ServicePointManager.SecurityProtocol = System.Net.SecurityProtocolType.Tls12;
 
-            return prx.ereceteGiris(ereceteGirisIstek);
+            return proxy.ereceteGiris(ereceteGirisIstek);
         }
        
         public imzaliEreceteGirisCevapDVO SendESignaturePrescription(string userName, string password, imzaliEreceteGirisIstekDVO imzaliEreceteGiris, bool isTest)
         {
-            SaglikTesisiReceteIslemleriClient prx = GetProxy(userName, password, isTest);
+            SaglikTesisiReceteIslemleriClient proxy = GetProxy(userName, password, isTest);
 
             // Block SSL2.0 and SSL3.0
             System.Net.ServicePointManager.SecurityProtocol = System.Net.SecurityProtocolType.Tls12;
 
-            return prx.imzaliEreceteGiris(imzaliEreceteGiris);
+            return proxy.imzaliEreceteGiris(imzaliEreceteGiris);
         }
 
         /// <summary>
@@ -33,23 +33,23 @@ namespace BelteNo
         /// </summary>
         public ereceteSilCevapDVO DeletePrescription(string userName, string password, ereceteSilIstekDVO ereceteSilIstek, bool isTest)
         {
-            SaglikTesisiReceteIslemleriClient prx = GetProxy(userName, password, isTest);
+            SaglikTesisiReceteIslemleriClient proxy = GetProxy(userName, password, isTest);
 
             // Block SSL2.0 and SSL3.0
             System.Net.ServicePointManager.SecurityProtocol = System.Net.SecurityProtocolType.Tls12;
 
-            return prx.ereceteSil(ereceteSilIstek);
+            return proxy.ereceteSil(ereceteSilIstek);
 
         }
 
         public imzaliEreceteSilCevapDVO DeleteESignaturePrescription(string userName, string password, imzaliEreceteSilIstekDVO imzaliEreceteSilIstek, bool isTest)
         {
-            SaglikTesisiReceteIslemleriClient prx = GetProxy(userName, password, isTest);
+            SaglikTesisiReceteIslemleriClient proxy = GetProxy(userName, password, isTest);
 
             // Block SSL2.0 and SSL3.0
             System.Net.ServicePointManager.SecurityProtocol = System.Net.SecurityProtocolType.Tls12;
 
-            return prx.imzaliEreceteSil(imzaliEreceteSilIstek);
+            return proxy.imzaliEreceteSil(imzaliEreceteSilIstek);
         }
 
         public ereceteListeSorguCevapDVO GetPrescriptionList(string userName, string password, ereceteListeSorguIstekDVO ereceteListeSorguIstek, bool isTest)
