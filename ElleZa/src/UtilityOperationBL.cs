@@ -33,7 +33,7 @@ namespace ElleZa
             drugDtoList.AddRange(inner);
             inner = DrugMapper.MapilacDVOListToDrugDtoList(utilityOperationWs.GetNormalPrescriptionAbroadDrugList(ilacListesiSorguIstekDVO, user.UserName, user.Password).ilacListesi.ToList(), EDrugType.NormalPrescriptionAbroadDrug);
             drugDtoList.AddRange(inner);
-            inner = DrugMapper.MapilacDVOListToDrugDtoList(utilityOperationWs.GetOrangePrescriptionDrugList(ilacListesiSorguIstekDVO, user.UserName, user.Password).ilacListesi.ToList(), EDrugType.OrangePrescriptionDru);
+            inner = DrugMapper.MapilacDVOListToDrugDtoList(utilityOperationWs.GetOrangePrescriptionDrugList(ilacListesiSorguIstekDVO, user.UserName, user.Password).ilacListesi.ToList(), EDrugType.OrangePrescriptionDrug);
             drugDtoList.AddRange(inner);
             inner = DrugMapper.MapilacDVOListToDrugDtoList(utilityOperationWs.GetOrangePrescriptionAbroadDrugList(ilacListesiSorguIstekDVO, user.UserName, user.Password).ilacListesi.ToList(), EDrugType.OrangePrescriptionAbroadDrug);
             drugDtoList.AddRange(inner);
@@ -78,7 +78,7 @@ namespace ElleZa
                 case EDrugType.NormalPrescriptionAbroadDrug:
                     ilacListesiResponse = utilityOperationWs.GetNormalPrescriptionAbroadDrugList(ilacListesiSorguIstekDVO, user.UserName, user.Password);
                     break;
-                case EDrugType.OrangePrescriptionDru:
+                case EDrugType.OrangePrescriptionDrug:
                     ilacListesiResponse = utilityOperationWs.GetOrangePrescriptionDrugList(ilacListesiSorguIstekDVO, user.UserName, user.Password);
                     break;
                 case EDrugType.OrangePrescriptionAbroadDrug:
@@ -112,15 +112,15 @@ namespace ElleZa
             var activeIngredientDtoList = new List<ActiveIngredientDto>();
 
             var utilityOperationWs = new UtilityOperationWs();
-            var etkin  = new etkinMaddeListesiSorguIstekDVO
+            var etkinMaddeListesiSorguIstek = new etkinMaddeListesiSorguIstekDVO
             {
                 tesisKodu = user.FacilityCode,
                 doktorTcKimlikNo = user.DoctorIdentityNumber
             };
 
-            var inner = DrugMapper.MapEtkinMaddeDVOListToActiveIngredientDtoList(utilityOperationWs.GetActiveIngredientList(etkin, user.UserName, user.Password).etkinMaddeListesi.ToList(), EActiveIngredientType.LocalDrugActiveIngredient);
+            var inner = DrugMapper.MapEtkinMaddeDVOListToActiveIngredientDtoList(utilityOperationWs.GetActiveIngredientList(etkinMaddeListesiSorguIstek, user.UserName, user.Password).etkinMaddeListesi.ToList(), EActiveIngredientType.LocalDrugActiveIngredient);
             activeIngredientDtoList.AddRange(inner);
-            inner = DrugMapper.MapEtkinMaddeDVOListToActiveIngredientDtoList(utilityOperationWs.GetAbroadDrugActiveIngredientList(etkin, user.UserName, user.Password).etkinMaddeListesi.ToList(), EActiveIngredientType.AbroadDrugActiveIngredient);
+            inner = DrugMapper.MapEtkinMaddeDVOListToActiveIngredientDtoList(utilityOperationWs.GetAbroadDrugActiveIngredientList(etkinMaddeListesiSorguIstek, user.UserName, user.Password).etkinMaddeListesi.ToList(), EActiveIngredientType.AbroadDrugActiveIngredient);
             activeIngredientDtoList.AddRange(inner);
 
             return activeIngredientDtoList;
@@ -129,7 +129,7 @@ namespace ElleZa
         public static List<ActiveIngredientDto> GetActiveIngredientList(SgkUserDto user, EActiveIngredientType activeIngredientType)
         {
             var utilityOperationWs = new UtilityOperationWs();
-            var etkin = new etkinMaddeListesiSorguIstekDVO
+            var etkinMaddeListesiSorguIstek = new etkinMaddeListesiSorguIstekDVO
             {
                 tesisKodu = user.FacilityCode,
                 doktorTcKimlikNo = user.DoctorIdentityNumber
@@ -138,10 +138,10 @@ namespace ElleZa
             switch (activeIngredientType)
             {
                 case EActiveIngredientType.LocalDrugActiveIngredient:
-                    etkinMaddeListesiSorguCevapDVO = utilityOperationWs.GetActiveIngredientList(etkin, user.UserName, user.Password);
+                    etkinMaddeListesiSorguCevapDVO = utilityOperationWs.GetActiveIngredientList(etkinMaddeListesiSorguIstek, user.UserName, user.Password);
                     break;
                 case EActiveIngredientType.AbroadDrugActiveIngredient:
-                    etkinMaddeListesiSorguCevapDVO = utilityOperationWs.GetAbroadDrugActiveIngredientList(etkin, user.UserName, user.Password);
+                    etkinMaddeListesiSorguCevapDVO = utilityOperationWs.GetAbroadDrugActiveIngredientList(etkinMaddeListesiSorguIstek, user.UserName, user.Password);
                     break;
             }
 
@@ -151,12 +151,12 @@ namespace ElleZa
         public static List<ActiveIngredientDto> GetActiveIngredientSutList(SgkUserDto user)
         {
             var utilityOperationWs = new UtilityOperationWs();
-            var etkin = new etkinMaddeSutListesiSorguIstekDVO
+            var etkinMaddeSutListesiSorguIstek = new etkinMaddeSutListesiSorguIstekDVO
             {
                 tesisKodu = user.FacilityCode,
                 doktorTcKimlikNo = user.DoctorIdentityNumber
             };
-            etkinMaddeSutListesiSorguCevapDVO etkinMaddeSutListesiSorguCevapDVO = utilityOperationWs.GetActiveIngredientSutList(etkin, user.UserName, user.Password);
+            etkinMaddeSutListesiSorguCevapDVO etkinMaddeSutListesiSorguCevapDVO = utilityOperationWs.GetActiveIngredientSutList(etkinMaddeSutListesiSorguIstek, user.UserName, user.Password);
             return DrugMapper.MapEtkinMaddeDVOListToActiveIngredientDtoList(etkinMaddeSutListesiSorguCevapDVO.etkinMaddeListesi.ToList(), EActiveIngredientType.LocalDrugActiveIngredient);
         }
 
@@ -203,7 +203,7 @@ namespace ElleZa
         }
         public static void SaveActiveIngredientList(List<ActiveIngredientDto> activeIngredientDtoList)
         {
-            var activeIngredientList = DrugMapper.MapActiveIngredientDtoList2ActiveIngredientList(activeIngredientDtoList);
+            var activeIngredientList = DrugMapper.MapActiveIngredientDtoListToActiveIngredientList(activeIngredientDtoList);
 
             DataAccessProvider provider = DataBase.DataAccessProvider();
 

@@ -7,7 +7,7 @@ namespace ElleZa.Enum{
         GreenPrescriptionAbroadDrug,
         NormalPrescriptionDrug,
         NormalPrescriptionAbroadDrug,
-        OrangePrescriptionDru,
+        OrangePrescriptionDrug,
         OrangePrescriptionAbroadDrug,
         PurplePrescriptionDrug,
         PurplePrescriptionAbroadDrug,

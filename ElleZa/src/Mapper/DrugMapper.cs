@@ -39,7 +39,7 @@ namespace ElleZa.Mapper
         }
 
 
-        public static Drug MapUserDtoToUser(DrugDto drugDto)
+        public static Drug MapDrugDtoToDrug(DrugDto drugDto)
         {
             var config = new MapperConfiguration(cfg => {
                 cfg.CreateMap<DrugDto, Drug>();
@@ -64,33 +64,33 @@ namespace ElleZa.Mapper
 
 
 
-        public static List<ActiveIngredientDto> MapEtkinMaddeDVOListToActiveIngredientDtoList(List<etkinMaddeDVO> ilacDVOList, EActiveIngredientType activeIngredientType)
+        public static List<ActiveIngredientDto> MapEtkinMaddeDVOListToActiveIngredientDtoList(List<etkinMaddeDVO> etkinMaddeDVOList, EActiveIngredientType activeIngredientType)
         {
             List<ActiveIngredientDto> activeIngredientDtoList = new List<ActiveIngredientDto>();
 
-            foreach (etkinMaddeDVO ilac in ilacDVOList)
+            foreach (etkinMaddeDVO etkinMadde in etkinMaddeDVOList)
             {
-                activeIngredientDtoList.Add(MapEtkinMaddeDVOToActiveIngredientDto(ilac, activeIngredientType));
+                activeIngredientDtoList.Add(MapEtkinMaddeDVOToActiveIngredientDto(etkinMadde, activeIngredientType));
             }
 
             return activeIngredientDtoList;
         }
 
-        public static ActiveIngredientDto MapEtkinMaddeDVOToActiveIngredientDto(etkinMaddeDVO ilac, EActiveIngredientType activeIngredientType)
+        public static ActiveIngredientDto MapEtkinMaddeDVOToActiveIngredientDto(etkinMaddeDVO etkinMadde, EActiveIngredientType activeIngredientType)
         {
             return new ActiveIngredientDto()
             {
-                Code = ilac.kodu,
-                Name = ilac.adi,
-                ContentAmount = ilac.icerikMiktari,
-                Formula = ilac.formu,
+                Code = etkinMadde.kodu,
+                Name = etkinMadde.adi,
+                ContentAmount = etkinMadde.icerikMiktari,
+                Formula = etkinMadde.formu,
                 ActiveIngredientTypeId = Convert.ToInt32(activeIngredientType)
             };
         }
 
 
 
-        public static List<ActiveIngredient> MapActiveIngredientDtoList2ActiveIngredientList(List<ActiveIngredientDto> activeIngredientDtoList)
+        public static List<ActiveIngredient> MapActiveIngredientDtoListToActiveIngredientList(List<ActiveIngredientDto> activeIngredientDtoList)
         {
             var config = new MapperConfiguration(cfg => {
                 cfg.CreateMap<ActiveIngredientDto, ActiveIngredient>();

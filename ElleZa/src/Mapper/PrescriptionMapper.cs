@@ -1176,11 +1176,9 @@ namespace ElleZa.Mapper
         }
 
         /// <summary>
-        /// Despite the name, this overload takes status DTOs and returns entities. C# selects it
-        /// over the next overload by the list's element type. A null list throws, and the order is
-        /// kept.
+        /// Status DTOs to entities, keeping their order. A null list throws.
         /// </summary>
-        public static List<PrescriptionStatus> MapPrescriptionStatusListToPrescriptionStatusDtoList(List<PrescriptionStatusDto> prescriptionStatusDtos)
+        public static List<PrescriptionStatus> MapPrescriptionStatusDtoListToPrescriptionStatusList(List<PrescriptionStatusDto> prescriptionStatusDtos)
         {
             List<PrescriptionStatus> prescriptionStatusList = new List<PrescriptionStatus>();
             foreach (var prescriptionStatusDto in prescriptionStatusDtos)
